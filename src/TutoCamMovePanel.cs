@@ -1,19 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// States run in declared order. The pad branches go straight from rotCam to finish, so only the
-/// mouse branch uses switchTuto2 and rotCam2.
-/// </summary>
-internal enum tutoCamMovePanelState {
-	wait,
-	zoomCam,
-	switchTuto,
-	rotCam,
-	switchTuto2,
-	rotCam2,
-	finish
-}
-
 [System.Serializable]
 public class TutoCamMovePanel : MonoBehaviour
 {

@@ -1,12 +1,5 @@
 using UnityEngine;
 
-internal enum tutoGreenPanelState {
-	showEtape1,
-	moveFinger,
-	showEtape2,
-	finish
-}
-
 [System.Serializable]
 public class TutoGreenCubePanel : MonoBehaviour
 {

@@ -1,13 +1,5 @@
 using UnityEngine;
 
-internal enum tutoNoEdgePanelState {
-	showEtape1,
-	showEtape2,
-	moveFinger,
-	showEtape3,
-	finish
-}
-
 [System.Serializable]
 public class TutoNoEdgePanel : MonoBehaviour
 {

@@ -1,23 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Enum order is the order Update walks through the steps; each state only ever moves to the one
-/// listed after it, except finish, which ends the panel.
-/// </summary>
-public enum tutoOrangeCubePanelState {
-	showEtape1 = 0,
-	moveFinger1,
-	showEtape2,
-	moveFinger2,
-	showEtape3,
-	showEtape4,
-	moveFinger3,
-	showEtape5,
-	moveFinger4,
-	showEtape6,
-	finish,
-};
-
 [System.Serializable]
 public class TutoOrangeCubePanel : MonoBehaviour {
 	private Game					game;

@@ -1,14 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// wait shows the hint, waitCircle listens for the pause input, finish fades the hint out.
-/// </summary>
-public enum tutoPauseMenuPanelState {
-	wait= 0,
-	waitCircle,
-	finish,
-};
-
 [System.Serializable]
 public class TutoPauseMenuPanel : MonoBehaviour {
 	private Game					game;

@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public enum tutoPurpleCubePanelState {
-	showEtape1 = 0,
-	moveFinger,
-	showEtape2,
-	finish,
-};
-
 [System.Serializable]
 public class TutoPurpleCubePanel : MonoBehaviour {
 	private Game					game;

@@ -1,12 +1,5 @@
 using UnityEngine;
 
-public enum tutoRedCubePanelState {
-	showEtape1 = 0,
-	moveFinger,
-	showEtape2,
-	finish,
-};
-
 [System.Serializable]
 public class TutoRedCubePanel : MonoBehaviour {
 	private Game					game;

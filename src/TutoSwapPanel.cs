@@ -1,13 +1,5 @@
 using UnityEngine;
 
-public enum tutoSwapPanelState {
-	showEtape1 = 0,
-	moveFinger,
-	showEtape2,
-	showEtape3,
-	finish,
-};
-
 [System.Serializable]
 public class TutoSwapPanel : MonoBehaviour {
 	private Game					game;

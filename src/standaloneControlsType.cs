@@ -1,0 +1,11 @@
+using System;
+/// <summary>
+/// Serializable enumeration: standaloneControlsType
+/// </summary>
+[System.Serializable]
+public enum standaloneControlsType
+	{
+	Mouse,
+	Xbox360Pad,
+	Ps3Pad
+	}
