@@ -150,7 +150,7 @@ public class EntityCubot : EntityInteractive
 		// Only the claims of cubots still trying to move count.
 		foreach(EntityCubot cubot in stage.getCubots())
 		{
-			if(cubot != this && cubot.mTryMoving == true && cubot.mClaiming == true && isSameCell(cubot.mClaimAt, target))
+			if(cubot != this && cubot.mTryMoving == true && cubot.mClaiming == true && Stage.isSameCell(cubot.mClaimAt, target))
 			{
 				movingAt = true;
 				if(cubot.mImportance < minImportance)
@@ -175,12 +175,5 @@ public class EntityCubot : EntityInteractive
 		hash["importance"] = mImportance;
 		hash["minImportance"] = minImportance;
 		return hash;
-	}
-	
-	private static bool isSameCell(Vector3 _a, Vector3 _b)
-	{
-		return Mathf.RoundToInt(_a.x) == Mathf.RoundToInt(_b.x) &&
-			   Mathf.RoundToInt(_a.y) == Mathf.RoundToInt(_b.y) &&
-			   Mathf.RoundToInt(_a.z) == Mathf.RoundToInt(_b.z);
 	}
 }

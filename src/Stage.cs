@@ -180,7 +180,7 @@ public class Stage
 		return array;
 	}
 	
-	private static bool isSameCell(Vector3 _a, Vector3 _b)
+	public static bool isSameCell(Vector3 _a, Vector3 _b)
 	{
 		return Mathf.RoundToInt(_a.x) == Mathf.RoundToInt(_b.x) &&
 			   Mathf.RoundToInt(_a.y) == Mathf.RoundToInt(_b.y) &&
