@@ -37,7 +37,8 @@ public class Panels : MonoBehaviour {
 	/// Shows _panel at once in place of the current panel; no panel of the list comes after it.
 	/// </summary>
 	public void showPanel(string _panel){
-		mPanels.RemoveRange(mPanelIndex + 1, mPanels.Count - mPanelIndex - 1);
+		while(mPanels.Count > mPanelIndex + 1) mPanels.RemoveAt(mPanels.Count - 1);
+		mPanelIndex = mPanels.Count - 1;
 		mPanels.Add(_panel);
 		changePanel();
 	}
