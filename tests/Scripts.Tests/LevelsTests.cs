@@ -6,26 +6,22 @@ using Xunit;
 
 public class LevelsTests {
 	
-	static LevelsManager levels(){ return LevelsManager.DefaultLevelsManager(); }
-	
-	static Game game(){ return GameObject.Find("Game").GetComponent("Game") as Game; }
-	
 	[Fact]
 	public void eachLevelIsFinishedInItsBestPossibleMovesAndOpensTheNext(){
 		for(int level = 1; level <= 3; level++)
 		{
 			World.startLevel(1);
-			for(int finished = 1; finished < level; finished++) levels().finishLevel(finished, 9);
-			Assert.Equal(level, levels().lastUnlocked());
-			levels().startLevelNoCinematic(level);
+			for(int finished = 1; finished < level; finished++) World.levels().finishLevel(finished, 9);
+			Assert.Equal(level, World.levels().lastUnlocked());
+			World.levels().startLevelNoCinematic(level);
 			World.wait(1.2f);
 			World.drag(0.3f, 0.5f, 0.7f, 0.5f);
 			World.wait(1);
 			World.drag(0.3f, 0.5f, 0.7f, 0.5f);
 			World.wait(1);
-			Assert.Equal(levels().getLevel(level).getIsWorldFinishNbrMove(), levels().getLevel(level).getIsFinishNbrMove());
-			Assert.Equal(level, levels().getCubot());
-			Assert.Equal(level < 3 ? level + 1 : 0, levels().lastUnlocked());
+			Assert.Equal(World.levels().getLevel(level).getIsWorldFinishNbrMove(), World.levels().getLevel(level).getIsFinishNbrMove());
+			Assert.Equal(level, World.levels().getCubot());
+			Assert.Equal(level < 3 ? level + 1 : 0, World.levels().lastUnlocked());
 			Assert.Equal(0, FrameLoop.errors);
 		}
 	}
@@ -33,18 +29,13 @@ public class LevelsTests {
 	[Fact]
 	public void playLeavesForTheEpisodesOnceEveryLevelIsFinished(){
 		World.startMenu();
-		for(int level = 1; level <= 3; level++) levels().finishLevel(level, 9);
-		StringWriter output = new StringWriter();
-		TextWriter console = Console.Out;
-		Console.SetOut(output);
-		try
-		{
+		for(int level = 1; level <= 3; level++) World.levels().finishLevel(level, 9);
+		string output = World.output(delegate {
 			World.wait(2);
 			World.click(0.5f, 0.5f);
 			World.wait(2);
-		}
-		finally { Console.SetOut(console); }
-		Assert.DoesNotContain("LoadLevel Game", output.ToString());
+		});
+		Assert.DoesNotContain("LoadLevel Game", output);
 		Assert.Contains("Play", World.texts());
 		Assert.Equal(0, FrameLoop.errors);
 	}
@@ -52,12 +43,12 @@ public class LevelsTests {
 	[Fact]
 	public void finishingKeepsTheLowerBestAndEarnsOneCubotTheFirstTime(){
 		World.startMenu();
-		levels().finishLevel(2, 7);
-		levels().finishLevel(2, 5);
-		levels().finishLevel(2, 6);
-		Assert.Equal(5, levels().getLevel(2).getIsFinishNbrMove());
-		Assert.Equal(1, levels().getCubot());
-		Assert.Equal(1, levels().lastUnlocked());
+		World.levels().finishLevel(2, 7);
+		World.levels().finishLevel(2, 5);
+		World.levels().finishLevel(2, 6);
+		Assert.Equal(5, World.levels().getLevel(2).getIsFinishNbrMove());
+		Assert.Equal(1, World.levels().getCubot());
+		Assert.Equal(1, World.levels().lastUnlocked());
 	}
 	
 	[Fact]
@@ -67,19 +58,19 @@ public class LevelsTests {
 		try
 		{
 			World.startMenu();
-			for(int level = 1; level <= 3; level++) levels().finishLevel(level, 9);
-			levels().getLevel(2).setBuySolution(true);
-			levels().removeCubot(2);
+			for(int level = 1; level <= 3; level++) World.levels().finishLevel(level, 9);
+			World.levels().getLevel(2).setBuySolution(true);
+			World.levels().removeCubot(2);
 			World.startMenu();
-			Assert.True(levels().getLevel(2).getBuySolution());
-			Assert.False(levels().getLevel(1).getBuySolution());
-			Assert.Equal(1, levels().getCubot());
-			Assert.Equal(0, levels().lastUnlocked());
-			levels().clearLevels();
+			Assert.True(World.levels().getLevel(2).getBuySolution());
+			Assert.False(World.levels().getLevel(1).getBuySolution());
+			Assert.Equal(1, World.levels().getCubot());
+			Assert.Equal(0, World.levels().lastUnlocked());
+			World.levels().clearLevels();
 			World.startMenu();
-			Assert.False(levels().getLevel(2).getBuySolution());
-			Assert.Equal(0, levels().getCubot());
-			Assert.Equal(1, levels().lastUnlocked());
+			Assert.False(World.levels().getLevel(2).getBuySolution());
+			Assert.Equal(0, World.levels().getCubot());
+			Assert.Equal(1, World.levels().lastUnlocked());
 		}
 		finally
 		{
@@ -91,28 +82,28 @@ public class LevelsTests {
 	[Fact]
 	public void lastUnlockedGroupFollowsTheEpisodes(){
 		World.startMenu();
-		Assert.Equal(1, levels().lastUnlockedGroup());
-		levels().finishLevel(1, 9);
-		levels().finishLevel(2, 9);
-		Assert.Equal(2, levels().lastUnlockedGroup());
-		levels().finishLevel(3, 9);
-		Assert.Equal(2, levels().lastUnlockedGroup());
+		Assert.Equal(1, World.levels().lastUnlockedGroup());
+		World.levels().finishLevel(1, 9);
+		World.levels().finishLevel(2, 9);
+		Assert.Equal(2, World.levels().lastUnlockedGroup());
+		World.levels().finishLevel(3, 9);
+		Assert.Equal(2, World.levels().lastUnlockedGroup());
 	}
 	
 	[Fact]
 	public void theSolutionAskedIsForTheCurrentPlayOnly(){
 		World.startLevel(2);
 		World.wait(0.1f);
-		Assert.Equal(2, game().getLevelNum());
-		Assert.False(game().getHelper().isActivate());
-		levels().getLevel(2).setWantSolution(true);
-		Assert.True(game().getHelper().isActivate());
-		levels().startLevelNoCinematic(2);
+		Assert.Equal(2, World.game().getLevelNum());
+		Assert.False(World.game().getHelper().isActivate());
+		World.levels().getLevel(2).setWantSolution(true);
+		Assert.True(World.game().getHelper().isActivate());
+		World.levels().startLevelNoCinematic(2);
 		World.wait(0.1f);
-		Assert.True(game().getHelper().isActivate());
-		levels().startLevel(2);
+		Assert.True(World.game().getHelper().isActivate());
+		World.levels().startLevel(2);
 		World.wait(0.1f);
-		Assert.False(game().getHelper().isActivate());
+		Assert.False(World.game().getHelper().isActivate());
 	}
 	
 	[Fact]
@@ -122,7 +113,7 @@ public class LevelsTests {
 		string[] placed = new string[0];
 		for(int level = 1; level <= 3; level++)
 		{
-			string[] panels = levels().getLevel(level).getPanels();
+			string[] panels = World.levels().getLevel(level).getPanels();
 			int piracy = Array.IndexOf(panels, "PiracyPanel");
 			Assert.Equal("FadePanel", panels[0]);
 			Assert.True(piracy > 0);

@@ -1,4 +1,6 @@
+using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -8,25 +10,62 @@ using Xunit;
 
 /// <summary>
 /// Drives a fresh world the way the start program does: the controls manager first, then a menu
-/// or a level, then input between frames.
+/// or a level, then input between frames. A pad scheme (_controls 1 or 2) comes with a pad
+/// connected: without one the controls manager falls back to the mouse.
 /// </summary>
 public static class World {
 	
-	public static void startMenu(menuType? _menu = null, int _controls = 0){
+	static void startControls(int _controls){
 		FrameLoop.Reset();
+		if(_controls != 0) Input.SetJoystickNames(new[] { "pad" });
 		PlayerPrefs.SetInt("StandaloneControlsType", _controls);
 		StandaloneControlsManager.DefaultStandaloneControlsManager();
+	}
+	
+	public static void startMenu(menuType? _menu = null, int _controls = 0){
+		startControls(_controls);
 		if(_menu != null) MenuManager.DefaultMenuManager().setMenu(_menu.Value);
 		Application.LoadLevel("Menus");
 		FrameLoop.Step();
 	}
 	
 	public static void startLevel(int _level, int _controls = 0){
-		FrameLoop.Reset();
-		PlayerPrefs.SetInt("StandaloneControlsType", _controls);
-		StandaloneControlsManager.DefaultStandaloneControlsManager();
-		LevelsManager.DefaultLevelsManager().startLevel(_level);
+		startControls(_controls);
+		levels().startLevel(_level);
 		FrameLoop.Step();
+	}
+	
+	/// <summary>
+	/// The level as the pause's Restart opens it (no tutorials), after its fade.
+	/// </summary>
+	public static Game restart(int _level, int _controls = 0){
+		startControls(_controls);
+		levels().startLevelNoCinematic(_level);
+		FrameLoop.Step();
+		wait(1.2f);
+		return game();
+	}
+	
+	public static Game game(){
+		GameObject scene = GameObject.Find("Game");
+		return scene ? scene.GetComponent("Game") as Game : null;
+	}
+	
+	public static LevelsManager levels(){ return LevelsManager.DefaultLevelsManager(); }
+	
+	/// <summary>
+	/// What the steps print: the engine's LoadLevel, OpenURL and Quit lines.
+	/// </summary>
+	public static string output(Action _steps){
+		TextWriter console = Console.Out;
+		StringWriter writer = new StringWriter();
+		Console.SetOut(writer);
+		try {
+			_steps();
+		} finally {
+			Console.SetOut(console);
+		}
+		return writer.ToString();
 	}
 	
 	public static void wait(float _seconds){ FrameLoop.Run(_seconds); }
