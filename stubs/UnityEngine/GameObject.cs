@@ -17,9 +17,6 @@ namespace UnityEngine
 
 		public int layer;
 
-		public GameObject() : this("New Game Object") {
-		}
-
 		public GameObject(string _name) {
 			name = _name;
 			FrameLoop.Register(this);

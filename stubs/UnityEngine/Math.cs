@@ -15,9 +15,7 @@ namespace UnityEngine
 		}
 
 		public static Vector2 zero { get { return new Vector2(0, 0); } }
-		public static Vector2 one { get { return new Vector2(1, 1); } }
 
-		public float magnitude { get { return (float)System.Math.Sqrt(x * x + y * y); } }
 
 		public static Vector2 operator +(Vector2 _a, Vector2 _b) { return new Vector2(_a.x + _b.x, _a.y + _b.y); }
 		public static Vector2 operator -(Vector2 _a, Vector2 _b) { return new Vector2(_a.x - _b.x, _a.y - _b.y); }
@@ -76,12 +74,7 @@ namespace UnityEngine
 		public static Vector3 zero { get { return new Vector3(0, 0, 0); } }
 		public static Vector3 one { get { return new Vector3(1, 1, 1); } }
 		public static Vector3 forward { get { return new Vector3(0, 0, 1); } }
-		public static Vector3 up { get { return new Vector3(0, 1, 0); } }
-		public static Vector3 down { get { return new Vector3(0, -1, 0); } }
-		public static Vector3 right { get { return new Vector3(1, 0, 0); } }
-		public static Vector3 left { get { return new Vector3(-1, 0, 0); } }
 
-		public float magnitude { get { return (float)System.Math.Sqrt(x * x + y * y + z * z); } }
 
 		public static Vector3 operator +(Vector3 _a, Vector3 _b) { return new Vector3(_a.x + _b.x, _a.y + _b.y, _a.z + _b.z); }
 		public static Vector3 operator -(Vector3 _a, Vector3 _b) { return new Vector3(_a.x - _b.x, _a.y - _b.y, _a.z - _b.z); }
@@ -137,12 +130,6 @@ namespace UnityEngine
 		public float height { get { return mHeight; } set { mHeight = value; } }
 		public float xMin { get { return mX; } }
 		public float yMin { get { return mY; } }
-		public float xMax { get { return mX + mWidth; } }
-		public float yMax { get { return mY + mHeight; } }
-
-		public bool Contains(Vector2 _point) {
-			return _point.x >= xMin && _point.x < xMax && _point.y >= yMin && _point.y < yMax;
-		}
 
 		public override string ToString() {
 			return string.Format(CultureInfo.InvariantCulture, "(x:{0:F2}, y:{1:F2}, width:{2:F2}, height:{3:F2})", mX, mY, mWidth, mHeight);
@@ -163,12 +150,8 @@ namespace UnityEngine
 			a = _a;
 		}
 
-		public Color(float _r, float _g, float _b) : this(_r, _g, _b, 1) {
-		}
-
 		public static Color black { get { return new Color(0, 0, 0, 1); } }
 		public static Color white { get { return new Color(1, 1, 1, 1); } }
-		public static Color clear { get { return new Color(0, 0, 0, 0); } }
 
 		public override string ToString() {
 			return string.Format(CultureInfo.InvariantCulture, "RGBA({0:F3}, {1:F3}, {2:F3}, {3:F3})", r, g, b, a);
@@ -197,25 +180,7 @@ namespace UnityEngine
 	public static class Mathf
 	{
 		public static float Sin(float _f) { return (float)System.Math.Sin(_f); }
-		public static float Sqrt(float _f) { return (float)System.Math.Sqrt(_f); }
 		public static float Abs(float _f) { return System.Math.Abs(_f); }
-		public static int Abs(int _value) { return System.Math.Abs(_value); }
-		public static float Min(float _a, float _b) { return _a < _b ? _a : _b; }
-		public static int Min(int _a, int _b) { return _a < _b ? _a : _b; }
-		public static float Max(float _a, float _b) { return _a > _b ? _a : _b; }
-		public static int Max(int _a, int _b) { return _a > _b ? _a : _b; }
-
-		public static float Clamp(float _value, float _min, float _max) {
-			if(_value < _min) return _min;
-			if(_value > _max) return _max;
-			return _value;
-		}
-
-		public static int Clamp(int _value, int _min, int _max) {
-			if(_value < _min) return _min;
-			if(_value > _max) return _max;
-			return _value;
-		}
 
 		/// <summary>
 		/// Rounds half to even, as the engine does.

@@ -116,7 +116,7 @@ public class StageTests {
 		World.drag(0.7f, 0.5f, 0.3f, 0.5f);
 		float lowest = 0;
 		for(int i = 0; i < 600 && stage.getCubots().Count > 0; i++){
-			lowest = Mathf.Min(lowest, red.getPosition().y);
+			lowest = System.Math.Min(lowest, red.getPosition().y);
 			FrameLoop.Step();
 		}
 		Assert.Empty(stage.getCubots());
