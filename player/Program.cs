@@ -1,27 +1,18 @@
 // The start: does the engine player's part for the game's scripts on the engine stand-in. It
 // applies START (a menuType name or a level number), then runs the frame loop from the commands
-// read on standard input, one a line (see README.md).
+// read on standard input, one a line (see README.md). Pads and axes given before the first frame
+// are there when the game starts.
 using System;
 using System.Globalization;
 using UnityEngine;
 
 public static class Program {
 	
+	static string[] start;
+	static bool started = false;
+	
 	public static void Main(string[] _args){
-		// The controls manager comes first, as on the game's first screen: on a first start it asks
-		// for the pad choice menu and the menus scene.
-		StandaloneControlsManager.DefaultStandaloneControlsManager();
-		int level;
-		if(_args.Length > 0 && int.TryParse(_args[0], out level))
-			LevelsManager.DefaultLevelsManager().startLevel(level);
-		else
-		{
-			if(_args.Length > 0)
-				MenuManager.DefaultMenuManager().setMenu((menuType)Enum.Parse(typeof(menuType), _args[0]));
-			Application.LoadLevel("Menus");
-		}
-		FrameLoop.Step();
-		
+		start = _args;
 		string line;
 		while(!FrameLoop.quit && (line = Console.ReadLine()) != null)
 		{
@@ -30,10 +21,29 @@ public static class Program {
 			Console.WriteLine("> " + line);
 			run(line.Split(' ', StringSplitOptions.RemoveEmptyEntries));
 		}
+		if(!started) startGame();
+	}
+	
+	static void startGame(){
+		started = true;
+		// The controls manager comes first, as on the game's first screen: on a first start it asks
+		// for the pad choice menu and the menus scene.
+		StandaloneControlsManager.DefaultStandaloneControlsManager();
+		int level;
+		if(start.Length > 0 && int.TryParse(start[0], out level))
+			LevelsManager.DefaultLevelsManager().startLevel(level);
+		else
+		{
+			if(start.Length > 0)
+				MenuManager.DefaultMenuManager().setMenu((menuType)Enum.Parse(typeof(menuType), start[0]));
+			Application.LoadLevel("Menus");
+		}
+		FrameLoop.Step();
 	}
 	
 	static void run(string[] _words){
 		string rest = _words.Length > 1 ? string.Join(" ", _words, 1, _words.Length - 1) : "";
+		if(!started && _words[0] != "pad" && _words[0] != "nopads" && _words[0] != "axis") startGame();
 		switch(_words[0])
 		{
 		case "wait":
