@@ -28,11 +28,7 @@ public class Entity
 		mColor = colorType.None;
 		
 		// Needs an object named "Game" carrying a Game component in the scene.
-		GameObject gameObject = GameObject.Find("Game");
-		if(gameObject != null)
-		{
-			mGame = gameObject.GetComponent("Game") as Game;
-		}
+		mGame = GameObject.Find("Game").GetComponent("Game") as Game;
 	}
 	
 	public int getId()
@@ -70,10 +66,7 @@ public class Entity
 	/// </summary>
 	public virtual void destroy()
 	{
-		if(mGame != null && mGame.getStage() != null)
-		{
-			mGame.getStage().removeEntity(this);
-		}
+		mGame.getStage().removeEntity(this);
 		Object.Destroy(mGameObject);
 	}
 }

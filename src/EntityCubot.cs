@@ -82,7 +82,7 @@ public class EntityCubot : EntityInteractive
 	{
 		base.update();
 		
-		if(mAnimating == true && (mGameObject.animation == null || mGameObject.animation.isPlaying == false))
+		if(mAnimating == true && mGameObject.animation.isPlaying == false)
 		{
 			mAnimating = false;
 		}
