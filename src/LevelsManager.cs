@@ -56,7 +56,8 @@ public class LevelsManager : MonoBehaviour {
 	}
 	
 	public int lastUnlockedGroup(){
-		return getLevel(lastUnlocked() != 0 ? lastUnlocked() : mLevels.Count).getGroup();
+		int last = lastUnlocked();
+		return getLevel(last != 0 ? last : mLevels.Count).getGroup();
 	}
 	
 	/// <summary>
@@ -64,8 +65,9 @@ public class LevelsManager : MonoBehaviour {
 	/// </summary>
 	public void finishLevel(int _level, int _nbrMove){
 		Level level = getLevel(_level);
-		if(level.getIsFinishNbrMove() == 0) PlayerPrefs.SetInt("Cubot", getCubot() + 1);
-		if(level.getIsFinishNbrMove() == 0 || _nbrMove < level.getIsFinishNbrMove()) level.setIsFinishNbrMove(_nbrMove);
+		int best = level.getIsFinishNbrMove();
+		if(best == 0) PlayerPrefs.SetInt("Cubot", getCubot() + 1);
+		if(best == 0 || _nbrMove < best) level.setIsFinishNbrMove(_nbrMove);
 		PlayerPrefs.Save();
 	}
 	
