@@ -16,12 +16,17 @@ public class Game : MonoBehaviour {
 	protected bool mWin;
 	protected Vector2 mBeganPoint;
 	protected float mFirstTapTime;
+	protected int mUnlockedLevel;
 	
 	public Panels getPanels(){ return mPanels; }
 	public Helper getHelper(){ return mHelper; }
 	public Stage getStage(){ return mStage; }
 	public int getLevelNum(){ return mLevelNum; }
 	public int getNbrMove(){ return mNbrMove; }
+	/// <summary>
+	/// The level this win opened, 0 if none.
+	/// </summary>
+	public int getUnlockedLevel(){ return mUnlockedLevel; }
 	public void setIncreaseNbrMove(){ mNbrMove++; }
 	
 	public void Start () {
@@ -112,8 +117,14 @@ public class Game : MonoBehaviour {
 			if(placed)
 			{
 				mWin = true;
-				LevelsManager.DefaultLevelsManager().finishLevel(mLevelNum, mNbrMove);
-				mPanels.showPanel("TutoWinCubotPanel");
+				// Winning the last open level opens the next one.
+				int lastUnlocked = LevelsManager.DefaultLevelsManager().lastUnlocked();
+				bool earnCubot = LevelsManager.DefaultLevelsManager().finishLevel(mLevelNum, mNbrMove);
+				mUnlockedLevel = lastUnlocked == mLevelNum ? LevelsManager.DefaultLevelsManager().lastUnlocked() : 0;
+				if(earnCubot)
+					mPanels.showPanel("TutoWinCubotPanel", "WinPanel");
+				else
+					mPanels.showPanel("WinPanel");
 			}
 		}
 	}

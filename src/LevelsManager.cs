@@ -34,6 +34,7 @@ public class LevelsManager : MonoBehaviour {
 	
 	public Level getLevel(int _level){ return mLevels[_level - 1] as Level; }
 	public string getLevelName(int _level){ return getLevel(_level).getName(); }
+	public int getNbrLevels(){ return mLevels.Count; }
 	public int getCurrentLevel(){ return mCurrentLevel; }
 	public bool getNoCinematic(){ return mNoCinematic; }
 	public void setOpenEpisode(int _group){ mOpenEpisode = _group; }
@@ -61,14 +62,16 @@ public class LevelsManager : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Keeps the lower move count as the best; the first finish of a level earns one Cubot.
+	/// Keeps the lower move count as the best; the first finish of a level earns one Cubot, and
+	/// then answers true.
 	/// </summary>
-	public void finishLevel(int _level, int _nbrMove){
+	public bool finishLevel(int _level, int _nbrMove){
 		Level level = getLevel(_level);
 		int best = level.getIsFinishNbrMove();
 		if(best == 0) PlayerPrefs.SetInt("Cubot", getCubot() + 1);
 		if(best == 0 || _nbrMove < best) level.setIsFinishNbrMove(_nbrMove);
 		PlayerPrefs.Save();
+		return best == 0;
 	}
 	
 	public void clearLevels(){

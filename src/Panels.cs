@@ -34,12 +34,14 @@ public class Panels : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Shows _panel at once in place of the current panel; no panel of the list comes after it.
+	/// Shows _panels one after the other at once, in place of the rest of the list. The current
+	/// panel first removes its widgets by its own Finish, which may hand over on its own.
 	/// </summary>
-	public void showPanel(string _panel){
+	public void showPanel(params string[] _panels){
 		while(mPanels.Count > mPanelIndex + 1) mPanels.RemoveAt(mPanels.Count - 1);
+		if(mPanel) mPanel.SendMessage("Finish");
 		mPanelIndex = mPanels.Count - 1;
-		mPanels.Add(_panel);
+		mPanels.AddRange(_panels);
 		changePanel();
 	}
 }

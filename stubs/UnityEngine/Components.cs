@@ -41,6 +41,17 @@ namespace UnityEngine
 		public Component GetComponent(System.Type _componentType) {
 			return ReferenceEquals(mGameObject, null) ? null : mGameObject.GetComponent(_componentType);
 		}
+
+		/// <summary>
+		/// Calls the method of that name on every script of this GameObject that has it.
+		/// </summary>
+		public void SendMessage(string _methodName) {
+			if(ReferenceEquals(mGameObject, null)) return;
+			foreach(Component component in mGameObject.mComponents.ToArray()) {
+				MonoBehaviour behaviour = component as MonoBehaviour;
+				if(behaviour != null && !behaviour.mDestroyed) FrameLoop.SendMessage(behaviour, _methodName);
+			}
+		}
 	}
 
 	public class Behaviour : Component

@@ -53,6 +53,15 @@ public class GameTests {
 		return World.game() != _old ? World.game() : null;
 	}
 	
+	/// <summary>
+	/// The menu asked for when the level scene has just left, before the menus read it; Game if it
+	/// stayed.
+	/// </summary>
+	static string menuAsked(){
+		for(int frame = 0; frame < 90 && World.game(); frame++) FrameLoop.Step();
+		return World.game() ? "Game" : MenuManager.DefaultMenuManager().getMenu().ToString();
+	}
+	
 	// Left of the pause buttons.
 	static void moveRight(){ World.drag(0.1f, 0.4f, 0.5f, 0.4f); World.wait(1); }
 	
@@ -223,21 +232,59 @@ public class GameTests {
 	}
 	
 	[Fact]
-	public void everyCubotOnItsGoalFinishesTheLevelAndShowsTheWinPanel(){
-		World.restart(1);
+	public void winningShowsTheCubotEarnedThenTheWinPanelWhoseNextOpensTheFollowingLevel(){
+		World.startLevel(1);
+		World.wait(6);
 		moveRight();
 		moveRight();
 		Assert.Equal(2, World.levels().getLevel(1).getIsFinishNbrMove());
 		Assert.Equal(1, World.levels().getCubot());
-		Assert.Equal(2, World.levels().lastUnlocked());
 		World.wait(1.5f);
 		Assert.Contains("Each finished level, you earn 1 Cubot", World.texts());
 		Assert.True(locked());
-		World.levels().startLevelNoCinematic(1);
-		FrameLoop.Step();
-		World.wait(1.2f);
-		pause();
+		Assert.DoesNotContain(FrameLoop.Visible(), line => line.Contains("Textures/Tuto/"));
+		World.wait(7);
+		Assert.Contains("Level 1", World.texts());
+		Assert.Equal(new[] { "Currently 2 moves", "Your Best Score : 2", "Best score : 2", "Level 2 unlocked", "Next Level", "Restart", "Level Selection", "Menu" }, World.texts().Skip(2));
+		World.wait(3);
+		Assert.DoesNotContain("Level 2 unlocked", World.texts());
+		string output = World.output(delegate { World.click(0.75f, 0.8f); World.wait(1.5f); });
+		Assert.Contains("LoadLevel Game", output);
+		Assert.Equal(2, World.game().getLevelNum());
+		Assert.Equal("FadePanel", panel());
+		Assert.Equal(0, FrameLoop.errors);
+	}
+	
+	[Fact]
+	public void aReplayWinEarnsNothingAndItsWinPanelLeadsToTheMainMenu(){
+		World.restart(1);
+		World.levels().finishLevel(1, 3);
+		moveRight();
+		moveRight();
+		World.wait(1.5f);
+		Assert.Equal(1, World.levels().getCubot());
 		Assert.Contains("Your Best Score : 2", World.texts());
+		Assert.DoesNotContain("Each finished level, you earn 1 Cubot", World.texts());
+		World.wait(1);
+		Assert.DoesNotContain(World.texts(), text => text.EndsWith("unlocked"));
+		World.click(0.75f, 0.2f);
+		Assert.Equal("MainMenu", menuAsked());
+		World.wait(1);
+		Assert.Contains("Play", World.texts());
+		Assert.Equal(0, FrameLoop.errors);
+	}
+	
+	[Fact]
+	public void nextAfterTheLastLevelOpensTheEpisodes(){
+		World.restart(3);
+		World.levels().finishLevel(1, 9);
+		World.levels().finishLevel(2, 9);
+		moveRight();
+		moveRight();
+		World.wait(9);
+		Assert.DoesNotContain(World.texts(), text => text.EndsWith("unlocked"));
+		World.click(0.75f, 0.8f);
+		Assert.Equal("EpisodeSelectionMenu", menuAsked());
 		Assert.Equal(0, FrameLoop.errors);
 	}
 	
