@@ -9,9 +9,9 @@ public class Background : Gui {
 		mdepth = _depth;
 		mTexturePath = _texturePath;
 		mTexture.texture = Resources.Load(mTexturePath) as Texture2D;
-		// The texture is drawn larger than the screen, 1.2 times each dimension, so edges stay
-		// covered.
-		mTexture.pixelInset = new Rect(-Screen.width/2*1.1f, -Screen.height/2*1.1f, Screen.width * 1.2f, Screen.height * 1.2f);
+		// The texture is drawn larger than the screen, 1.2 times each dimension and centred, so
+		// edges stay covered.
+		mTexture.pixelInset = new Rect(-Screen.width/2*1.2f, -Screen.height/2*1.2f, Screen.width * 1.2f, Screen.height * 1.2f);
 		return this;
 	}
 	

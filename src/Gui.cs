@@ -104,8 +104,10 @@ public class Gui : MonoBehaviour
 	}
 
 	public virtual Gui setScale(Rect _textureSize, int _textSize) {
-		mText.fontSize = _textSize;
-		mTexture.pixelInset = _textureSize;
+		mTextSize = _textSize;
+		mTextureSize = _textureSize;
+		mText.fontSize = mTextSize;
+		mTexture.pixelInset = mTextureSize;
 		return this;
 	}
 
@@ -621,9 +623,8 @@ public class Gui : MonoBehaviour
 					StandaloneControlsManager.DefaultStandaloneControlsManager().getButtonSelectedPad().breathe(0.64f);
 					if(Input.GetAxis("Keyboard Arrow Y") < 0 || Input.GetAxis("Keyboard Arrow X") > 0) StandaloneControlsManager.DefaultStandaloneControlsManager().downButtonSelectedPad();
 					else if(Input.GetAxis("Keyboard Arrow Y") > 0 || Input.GetAxis("Keyboard Arrow X") < 0) StandaloneControlsManager.DefaultStandaloneControlsManager().upButtonSelectedPad();
-					// GetKey repeats every frame Enter is held, so the action can fire more than
-					// once per press, unlike the button-up checks.
-					if(Input.GetKey(KeyCode.Return)) StandaloneControlsManager.DefaultStandaloneControlsManager().getButtonSelectedPad().buttonStartFunction(_data);
+					// Enter fires on release, like the button-up checks, so a held key fires once.
+					if(Input.GetKeyUp(KeyCode.Return)) StandaloneControlsManager.DefaultStandaloneControlsManager().getButtonSelectedPad().buttonStartFunction(_data);
 				}
 			} else if(StandaloneControlsManager.DefaultStandaloneControlsManager().getControlsUsed() == standaloneControlsType.Xbox360Pad) {
 				if(this == StandaloneControlsManager.DefaultStandaloneControlsManager().getButtonSelectedPad()) {

@@ -342,10 +342,9 @@ public class MainMenu : MonoBehaviour {
 					stateMenu = mainMenuState.exitMenuExit;
 			}
 			
-			// The confirmation closes by itself after its 1.5 s wait animation completes. The
-			// click check above runs first, but this check can still override it on the same
-			// frame.
-			if(exitTitle.anim("wait_exit", typeAnimGui.wait, 1.5f) != 0)
+			// The confirmation closes by itself after its 1.5 s wait animation completes, unless
+			// the click check above has just confirmed the exit.
+			if(exitTitle.anim("wait_exit", typeAnimGui.wait, 1.5f) != 0 && stateMenu == mainMenuState.exitMenuWait)
 				stateMenu = mainMenuState.exitMenuHide;
 			break;
 					
@@ -362,14 +361,14 @@ public class MainMenu : MonoBehaviour {
 		}
 		
 		// Clicks and presses are counted whatever the current state is. Every mouse release
-		// counts, including normal button clicks. The Return key is read with GetKey, so holding
-		// it adds one per frame.
+		// counts, including normal button clicks. The Return key counts on its release, so holding
+		// it adds one.
 		standaloneControlsType contro = StandaloneControlsManager.DefaultStandaloneControlsManager().getControlsUsed();
 		if(contro == standaloneControlsType.Mouse)
 		{
 			if(Input.GetMouseButtonUp(0))
 				easterEggCounter++;
-			if(Input.GetKey(KeyCode.Return))
+			if(Input.GetKeyUp(KeyCode.Return))
 				easterEggCounter++;
 		}
 		else if(contro == standaloneControlsType.Xbox360Pad)

@@ -307,10 +307,9 @@ public class PausePanel : MonoBehaviour {
 				StandaloneControlsManager.DefaultStandaloneControlsManager().
 				getControlsUsed();
 
-			// Each control scheme has its own back inputs. Escape is read with GetKey, while the
-			// pad buttons are read on release.
+			// Each control scheme has its own back inputs, all read on release.
 			if(standaloneControls == standaloneControlsType.Mouse){
-				if(Input.GetKey(KeyCode.Escape)){
+				if(Input.GetKeyUp(KeyCode.Escape)){
 					if(!helpMenu)
 						statePanel = pausePanelState.closeMenu;
 					else

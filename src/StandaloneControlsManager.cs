@@ -59,7 +59,10 @@ public class StandaloneControlsManager : MonoBehaviour {
 	}
 	
 	public void addButtonToListPad(Gui _button){ buttonsListPad.Add(_button); }
-	public void removeButtonToListPad(Gui _button){ buttonsListPad.Remove(_button); }
+	public void removeButtonToListPad(Gui _button){
+		buttonsListPad.Remove(_button);
+		if(buttonSelectedPad > buttonsListPad.Count-1) buttonSelectedPad = 0;
+	}
 	public void resetButtonToListPad(){ buttonsListPad = new ArrayList(); buttonSelectedPad = 0; }
 	/// <summary>
 	/// Moves are throttled to one per 0.25 seconds and wrap around the ends of the list.

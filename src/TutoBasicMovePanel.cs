@@ -116,9 +116,9 @@ public class TutoBasicMovePanel : MonoBehaviour
 							if(Input.GetMouseButtonUp(0) && this.beganPoint != (Vector2)Input.mousePosition)
 							{
 								this.statePanel = tutoBasicMovePanelState.finish;
-								// The start point is cleared so a later press is recorded fresh.
-								this.beganPoint = Vector2.zero;
 							}
+							// The start point is cleared so a later press is recorded fresh.
+							this.beganPoint = Vector2.zero;
 						} 
 
 						// Keyboard movement also ends the mouse guide.

@@ -110,6 +110,9 @@ public class TutoCamMovePanel : MonoBehaviour
 				else if(statePanel == tutoCamMovePanelState.rotCam2)
 					statePanel = tutoCamMovePanelState.finish;
 				beganPoint = Vector2.zero;
+			} else {
+				// A plain click leaves no start point behind for the next one.
+				beganPoint = Vector2.zero;
 			}
 
 			switch(statePanel) {

@@ -121,12 +121,12 @@ Screen.height/1.5f, Screen.height/3)).hide();
 	}
 
 	/// <summary>
-	/// Only destroys the three hint sprites; no changePanel call is made here, unlike the cube
-	/// panels.
+	/// Destroys the three hint sprites, then hands over with changePanel like the cube panels.
 	/// </summary>
 	public virtual void Finish () {
 		GameObject.Destroy(mousePauseAnimSprite.destroy());
 		GameObject.Destroy(xboxPauseAnimSprite.destroy());
 		GameObject.Destroy(ps3PauseAnimSprite.destroy());
+		game.getPanels().changePanel();
 	}
 }

@@ -221,6 +221,8 @@ public class TutoUndoPanel : MonoBehaviour {
 		Destroy(mouseUndoAnimSprite.destroy());
 		Destroy(xboxUndoAnimSprite.destroy());
 		Destroy(ps3UndoAnimSprite.destroy());
+		
+		game.getPanels().changePanel();
 	}
 
 }

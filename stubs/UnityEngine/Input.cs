@@ -12,6 +12,7 @@ namespace UnityEngine
 	public static class Input
 	{
 		static readonly HashSet<string> sKeys = new HashSet<string>();
+		static readonly HashSet<string> sKeysUp = new HashSet<string>();
 		static readonly HashSet<string> sButtons = new HashSet<string>();
 		static readonly HashSet<string> sButtonsUp = new HashSet<string>();
 		static readonly HashSet<int> sMouseButtons = new HashSet<int>();
@@ -22,6 +23,10 @@ namespace UnityEngine
 
 		public static bool GetKey(KeyCode _key) {
 			return sKeys.Contains(_key.ToString());
+		}
+
+		public static bool GetKeyUp(KeyCode _key) {
+			return sKeysUp.Contains(_key.ToString());
 		}
 
 		public static bool GetKey(string _name) {
@@ -67,7 +72,7 @@ namespace UnityEngine
 		/// </summary>
 		public static void SetKey(string _name, bool _held) {
 			if(_held) sKeys.Add(_name);
-			else sKeys.Remove(_name);
+			else if(sKeys.Remove(_name)) sKeysUp.Add(_name);
 		}
 
 		public static void SetButton(string _buttonName, bool _held) {
@@ -93,12 +98,14 @@ namespace UnityEngine
 		}
 
 		internal static void ClearFrameEvents() {
+			sKeysUp.Clear();
 			sButtonsUp.Clear();
 			sMouseButtonsUp.Clear();
 		}
 
 		internal static void Clear() {
 			sKeys.Clear();
+			sKeysUp.Clear();
 			sButtons.Clear();
 			sButtonsUp.Clear();
 			sMouseButtons.Clear();

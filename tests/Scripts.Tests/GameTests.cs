@@ -98,7 +98,7 @@ public class GameTests {
 		World.click(0.5f, 0.5f, 1);
 		World.wait(1);
 		Assert.DoesNotContain(FrameLoop.Visible(), line => line.Contains("mousekeyboard_undo"));
-		Assert.Equal("TutoUndoPanel", panel());
+		Assert.Null(panel());
 		Assert.False(locked());
 		Assert.Equal(0, FrameLoop.errors);
 	}
@@ -112,7 +112,7 @@ public class GameTests {
 		World.key("Escape");
 		World.wait(1);
 		Assert.DoesNotContain(FrameLoop.Visible(), line => line.Contains("mousekeyboard_pause"));
-		Assert.Equal("TutoPauseMenuPanel", panel());
+		Assert.Null(panel());
 		Assert.True(paused());
 		Assert.Equal(0, FrameLoop.errors);
 	}

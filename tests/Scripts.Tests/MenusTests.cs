@@ -57,6 +57,13 @@ public class MenusTests {
 		Assert.Equal(90, PlayerPrefs.GetInt("music_activate"));
 		Assert.Equal(90, PlayerPrefs.GetInt("sound_activate"));
 		Assert.Equal(0.9f, loop().volume, 3);
+		// Return held on the hovered arrow presses it once, at its release.
+		Input.SetMousePosition(new Vector3(0.65f * Screen.width, 0.55f * Screen.height, 0));
+		Input.SetKey("Return", true);
+		World.wait(0.5f);
+		Input.SetKey("Return", false);
+		World.wait(0.2f);
+		Assert.Equal(80, PlayerPrefs.GetInt("sound_activate"));
 		Assert.Equal(0, FrameLoop.errors);
 	}
 	
@@ -259,6 +266,10 @@ public class MenusTests {
 		World.wait(0.1f);
 		manager.downButtonSelectedPad();
 		Assert.Same(first, manager.getButtonSelectedPad());
+		World.wait(0.3f);
+		manager.upButtonSelectedPad();
+		manager.removeButtonToListPad(last);
+		Assert.Same(first, manager.getButtonSelectedPad());
 		Assert.Equal(0, FrameLoop.errors);
 	}
 	
@@ -276,6 +287,12 @@ public class MenusTests {
 		Assert.Equal(1, text.anim("fade", typeAnimGui.fadeShow, 0.5f));
 		Assert.Equal(0, text.loop().anim("fade", typeAnimGui.fadeShow, 0.5f));
 		Assert.Equal(1, text.stopAnim().anim("fade", typeAnimGui.fadeShow, 0.5f));
+		// A scale animation starts from the sizes that setScale gave.
+		text.resetStopAnim().setScale(new Rect(0, 0, 40, 40), 40).scale(new Rect(0, 0, 40, 40), 40).anim("grow", typeAnimGui.transform, 1);
+		World.wait(0.1f);
+		text.anim("grow", typeAnimGui.transform, 1);
+		Assert.Equal(40, (GameObject.Find("text_0_text").GetComponent(typeof(GUIText)) as GUIText).fontSize);
+		Assert.Equal(40, (GameObject.Find("text_0_texture").GetComponent(typeof(GUITexture)) as GUITexture).pixelInset.width);
 	}
 	
 	[Fact]
