@@ -102,16 +102,16 @@ public class TutoCamMovePanel : MonoBehaviour
 			// keyboard-arrow check in the same frame.
 			if(Input.GetMouseButton(1)){
 				if(beganPoint == Vector2.zero) beganPoint = Input.mousePosition;
-			} else if(Input.GetMouseButtonUp(1) && beganPoint != (Vector2)Input.mousePosition) {
-				// A release at the press position is not a drag and leaves the state alone. This
-				// prevents a plain right-click from advancing the tutorial.
-				if(statePanel == tutoCamMovePanelState.rotCam)
-					statePanel = tutoCamMovePanelState.switchTuto2;
-				else if(statePanel == tutoCamMovePanelState.rotCam2)
-					statePanel = tutoCamMovePanelState.finish;
-				beganPoint = Vector2.zero;
 			} else {
-				// A plain click leaves no start point behind for the next one.
+				if(Input.GetMouseButtonUp(1) && beganPoint != (Vector2)Input.mousePosition) {
+					// A release at the press position is not a drag and leaves the state alone.
+					// This prevents a plain right-click from advancing the tutorial.
+					if(statePanel == tutoCamMovePanelState.rotCam)
+						statePanel = tutoCamMovePanelState.switchTuto2;
+					else if(statePanel == tutoCamMovePanelState.rotCam2)
+						statePanel = tutoCamMovePanelState.finish;
+				}
+				// The start point is cleared on every release, so a later press is recorded fresh.
 				beganPoint = Vector2.zero;
 			}
 
