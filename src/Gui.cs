@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
 
 [System.Serializable]
 public class Gui : MonoBehaviour
@@ -36,7 +35,7 @@ public class Gui : MonoBehaviour
 	protected AudioSource mSound;
 	protected bool mSoundPlay;
 	protected bool breatheDirection;
-	protected CompilerGenerated.ClickCallback buttonStartFunction;
+	protected ClickCallback buttonStartFunction;
 	protected bool buttonHasClickable;
 
 	public Gui() {
@@ -145,10 +144,8 @@ public class Gui : MonoBehaviour
 		return this;
 	}
 
-	public virtual Gui setClikable(object _function) {
-		// Callbacks can come from Boo or UnityScript code as a different callable type, so they
-		// are coerced into ClickCallback instead of cast directly.
-		buttonStartFunction = _function is CompilerGenerated.ClickCallback ? (CompilerGenerated.ClickCallback)_function : (CompilerGenerated.ClickCallback)Boo.Lang.Runtime.RuntimeServices.Coerce(_function, typeof(CompilerGenerated.ClickCallback));
+	public virtual Gui setClikable(ClickCallback _function) {
+		buttonStartFunction = _function;
 		buttonHasClickable = true;
 		return this;
 	}
