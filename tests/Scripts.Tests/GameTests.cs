@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The level scene (issue 5): the panels, the moves, the pause, the solution, the win, the piracy
+/// The level scene: the panels, the moves, the pause, the solution, the win, the piracy
 /// message and the camera, driven as the player drives them.
 /// </summary>
 public class GameTests {
