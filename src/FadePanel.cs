@@ -30,7 +30,7 @@ public class FadePanel : MonoBehaviour {
 	public virtual void Update () {
 		switch(statePanel){
 			case fadePanelState.fade:
-				if( whiteBackground.anim("hide_background",typeAnimGui.fadeHide,(float)(1)) != 0 ){
+				if( whiteBackground.anim("hide_background",typeAnimGui.fadeHide,1f) != 0 ){
 					statePanel = fadePanelState.finish;
 				}
 			break;

@@ -154,7 +154,7 @@ public class MainMenu : MonoBehaviour {
 				// animation then neither runs nor holds up the transition. The same prefs
 				// condition places the button on screen in Start and adds it to the pad list, so
 				// all of these uses must stay in step.
-				float appear = playButton.anim("start_menu",typeAnimGui.slideVerticalShow,1f) * openMenuButton.anim("start_menu",typeAnimGui.fadeShow,1f) * (PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? removeAdsButton.anim("start_menu",typeAnimGui.slideInvertVerticalShow,0.5f):(float)1) * facebookButton.anim("start_menu",typeAnimGui.slideInvertVerticalShow,0.6f) * twitterButton.anim("start_menu",typeAnimGui.slideInvertVerticalShow,0.7f) * googleButton.anim("start_menu",typeAnimGui.slideInvertVerticalShow,0.8f);
+				float appear = playButton.anim("start_menu",typeAnimGui.slideVerticalShow,1f) * openMenuButton.anim("start_menu",typeAnimGui.fadeShow,1f) * (PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? removeAdsButton.anim("start_menu",typeAnimGui.slideInvertVerticalShow,0.5f):1f) * facebookButton.anim("start_menu",typeAnimGui.slideInvertVerticalShow,0.6f) * twitterButton.anim("start_menu",typeAnimGui.slideInvertVerticalShow,0.7f) * googleButton.anim("start_menu",typeAnimGui.slideInvertVerticalShow,0.8f);
 				// Gamepad navigation is rebuilt only once the intro animation has finished.
 				// Buttons are not selectable by pad while they slide in.
 				if(appear != 0){
@@ -222,7 +222,7 @@ public class MainMenu : MonoBehaviour {
 								optionsButton.translate(new Vector3(0.5f,0.35f,0)).anim("show_menu",typeAnimGui.transform,0.4f) *
 								creditsButton.translate(new Vector3(0.5f,0.225f,0)).anim("show_menu",typeAnimGui.transform,0.45f) *
 								exitButton.translate(new Vector3(0.5f,0.1f,0)).anim("show_menu",typeAnimGui.transform,0.5f) *
-								(PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? removeAdsButton.anim("show_menu",typeAnimGui.slideInvertVerticalHide,0.5f):(float)1) * facebookButton.anim("show_menu",typeAnimGui.slideInvertVerticalHide,0.6f) * twitterButton.anim("show_menu",typeAnimGui.slideInvertVerticalHide,0.7f) * googleButton.anim("show_menu",typeAnimGui.slideInvertVerticalHide,0.8f);
+								(PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? removeAdsButton.anim("show_menu",typeAnimGui.slideInvertVerticalHide,0.5f):1f) * facebookButton.anim("show_menu",typeAnimGui.slideInvertVerticalHide,0.6f) * twitterButton.anim("show_menu",typeAnimGui.slideInvertVerticalHide,0.7f) * googleButton.anim("show_menu",typeAnimGui.slideInvertVerticalHide,0.8f);
 				// Pad focus swaps from the social buttons to the menu entries only after the slide
 				// finishes. This keeps the hidden social buttons out of gamepad navigation.
 				if(appear != 0){
@@ -251,7 +251,7 @@ public class MainMenu : MonoBehaviour {
 								optionsButton.translate(new Vector3(0.5f,-0.15f,0)).anim("hide_menu",typeAnimGui.transform,0.4f) *
 								creditsButton.translate(new Vector3(0.5f,-0.275f,0)).anim("hide_menu",typeAnimGui.transform,0.35f) *
 								exitButton.translate(new Vector3(0.5f,-0.4f,0)).anim("hide_menu",typeAnimGui.transform,0.3f) * 
-								(PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? removeAdsButton.anim("hide_menu",typeAnimGui.slideInvertVerticalShow,0.5f):(float)1) * facebookButton.anim("hide_menu",typeAnimGui.slideInvertVerticalShow,0.6f) * twitterButton.anim("hide_menu",typeAnimGui.slideInvertVerticalShow,0.7f) * googleButton.anim("hide_menu",typeAnimGui.slideInvertVerticalShow,0.8f);
+								(PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? removeAdsButton.anim("hide_menu",typeAnimGui.slideInvertVerticalShow,0.5f):1f) * facebookButton.anim("hide_menu",typeAnimGui.slideInvertVerticalShow,0.6f) * twitterButton.anim("hide_menu",typeAnimGui.slideInvertVerticalShow,0.7f) * googleButton.anim("hide_menu",typeAnimGui.slideInvertVerticalShow,0.8f);
 				// The entries are hidden only after they have slid back below the screen. Hiding
 				// them earlier would cut the animation short.
 				if(appear != 0){
@@ -285,7 +285,7 @@ public class MainMenu : MonoBehaviour {
 						LevelsManager.DefaultLevelsManager().startLevel(LevelsManager.DefaultLevelsManager().lastUnlocked());
 					else
 						changeMenu(menuType.EpisodeSelectionMenu);
-			} else if(playButton.anim("exit_menu",typeAnimGui.slideVerticalHide,0.5f) * openMenuButton.anim("exit_menu",typeAnimGui.fadeHide,0.3f) * (PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? removeAdsButton.anim("exit_menu",typeAnimGui.slideInvertVerticalHide,0.5f):(float)1) * facebookButton.anim("exit_menu",typeAnimGui.slideInvertVerticalHide,0.6f) * twitterButton.anim("exit_menu",typeAnimGui.slideInvertVerticalHide,0.7f) * googleButton.anim("exit_menu",typeAnimGui.slideInvertVerticalHide,0.8f) != 0 )
+			} else if(playButton.anim("exit_menu",typeAnimGui.slideVerticalHide,0.5f) * openMenuButton.anim("exit_menu",typeAnimGui.fadeHide,0.3f) * (PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? removeAdsButton.anim("exit_menu",typeAnimGui.slideInvertVerticalHide,0.5f):1f) * facebookButton.anim("exit_menu",typeAnimGui.slideInvertVerticalHide,0.6f) * twitterButton.anim("exit_menu",typeAnimGui.slideInvertVerticalHide,0.7f) * googleButton.anim("exit_menu",typeAnimGui.slideInvertVerticalHide,0.8f) != 0 )
 				if(GlobalVariables.appSalon)
 					LevelsManager.DefaultLevelsManager().startLevel(1);
 				else if(LevelsManager.DefaultLevelsManager().lastUnlocked() != 0)
@@ -294,7 +294,7 @@ public class MainMenu : MonoBehaviour {
 					changeMenu(menuType.EpisodeSelectionMenu);
 			break;
 		case mainMenuState.removeAds:
-			if( playButton.anim("removeAds",typeAnimGui.slideVerticalHide,0.5f) * openMenuButton.anim("removeAds",typeAnimGui.fadeHide,0.3f) * (PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? removeAdsButton.anim("removeAds",typeAnimGui.slideInvertVerticalHide,0.5f):(float)1) * facebookButton.anim("removeAds",typeAnimGui.slideInvertVerticalHide,0.6f) * twitterButton.anim("removeAds",typeAnimGui.slideInvertVerticalHide,0.7f) * googleButton.anim("removeAds",typeAnimGui.slideInvertVerticalHide,0.8f) != 0 
+			if( playButton.anim("removeAds",typeAnimGui.slideVerticalHide,0.5f) * openMenuButton.anim("removeAds",typeAnimGui.fadeHide,0.3f) * (PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? removeAdsButton.anim("removeAds",typeAnimGui.slideInvertVerticalHide,0.5f):1f) * facebookButton.anim("removeAds",typeAnimGui.slideInvertVerticalHide,0.6f) * twitterButton.anim("removeAds",typeAnimGui.slideInvertVerticalHide,0.7f) * googleButton.anim("removeAds",typeAnimGui.slideInvertVerticalHide,0.8f) != 0 
 				)
 				changeMenu(menuType.BuyLevelsMenu);
 

@@ -153,7 +153,7 @@ public class OptionsMenu : Menu
 				{
 					// Mouse users leave with Escape; GetKey is true while held, so holding it is
 					// enough to trigger the return.
-					if((Input.GetKey(KeyCode.Escape)))
+					if(Input.GetKey(KeyCode.Escape))
 						stateMenu = optionsMenuState.returnMenu;
 				}
 				// 360 Pad

@@ -39,12 +39,12 @@ public class PremiumPresentationMenu : MonoBehaviour {
 		cubotFreemiumText.init(new Vector3(0.5f,0.55f,10.1f),
 							   textToShow1,
 							   Color.black,
-							   (int)( Screen.height / 14 ) ).hide();
+							   Screen.height / 14 ).hide();
 		cubotPremiumText = gameObject.AddComponent("Text") as Text;
 		cubotPremiumText.init(new Vector3(0.5f,0.45f,10.1f),
 							  textToShow2,
 							  Color.black,
-							  (int)( Screen.height / 14 ) ).hide();
+							  Screen.height / 14 ).hide();
 	}
 	
 	public virtual void Update () {
@@ -62,7 +62,7 @@ public class PremiumPresentationMenu : MonoBehaviour {
 				// A tap counts as a double tap only if it comes within half a second of the
 				// previous one; the equality check stops the same frame from counting twice, and
 				// resetting to zero means a third tap starts a new pair.
-				if( Time.time - firstTapTime <= (float)(0.5) &&  Time.time != firstTapTime ) {
+				if( Time.time - firstTapTime <= 0.5f &&  Time.time != firstTapTime ) {
 					firstTapTime = 0;
 					stateMenu = PremiumPresentationMenuState.goToBuy;
 				}
@@ -89,22 +89,22 @@ public class PremiumPresentationMenu : MonoBehaviour {
 			case PremiumPresentationMenuState.showCongratulation:
 				// The && runs the wait only after the slide-in reports done, so the text slides in
 				// for 0.5s, then holds 0.5s.
-				if( cubotFreemiumText.anim("show_congratulation",typeAnimGui.slideVerticalShow,(float)(0.5f)) != 0 &&
-					cubotFreemiumText.anim("wait_congratulation",typeAnimGui.wait,(float)(0.5f)) != 0  ) {
+				if( cubotFreemiumText.anim("show_congratulation",typeAnimGui.slideVerticalShow,0.5f) != 0 &&
+					cubotFreemiumText.anim("wait_congratulation",typeAnimGui.wait,0.5f) != 0  ) {
 					stateMenu = PremiumPresentationMenuState.waitCongratulation;
 				}
 			break;
 			case PremiumPresentationMenuState.waitCongratulation:
-				if( cubotPremiumText.anim("show_congratulation",typeAnimGui.slideInvertVerticalShow,(float)(0.5f)) != 0 &&
-					cubotPremiumText.anim("wait_congratulation",typeAnimGui.wait,(float)(3)) != 0  ) {
+				if( cubotPremiumText.anim("show_congratulation",typeAnimGui.slideInvertVerticalShow,0.5f) != 0 &&
+					cubotPremiumText.anim("wait_congratulation",typeAnimGui.wait,3f) != 0  ) {
 					stateMenu = PremiumPresentationMenuState.hideCongratulation;
 				}
 			break;
 			case PremiumPresentationMenuState.hideCongratulation:
 				// Multiplying the two results makes the step advance only once both fades report
 				// nonzero, while still calling both every frame.
-				if( cubotFreemiumText.anim("hide_congratulation",typeAnimGui.fadeHide,(float)(0.5f)) *
-					cubotPremiumText.anim("hide_congratulation",typeAnimGui.fadeHide,(float)(0.5f)) != 0 ) {
+				if( cubotFreemiumText.anim("hide_congratulation",typeAnimGui.fadeHide,0.5f) *
+					cubotPremiumText.anim("hide_congratulation",typeAnimGui.fadeHide,0.5f) != 0 ) {
 					stateMenu = PremiumPresentationMenuState.showAnimation;
 				}
 			break;
@@ -113,7 +113,7 @@ public class PremiumPresentationMenu : MonoBehaviour {
 				// the slideshow never loads the slide textures.
 				if( slider == null ) {
 					slider = gameObject.AddComponent("GuiAnimSprite") as GuiAnimSprite;
-					slider.init(new Vector3((float)(0.5),(float)(0.5),(float)(20)),
+					slider.init(new Vector3(0.5f,0.5f,20f),
 								new String[] {
 									"Textures/PremiumPresentation/slide_1",
 								    "Textures/PremiumPresentation/slide_2",
@@ -121,16 +121,16 @@ public class PremiumPresentationMenu : MonoBehaviour {
 								    "Textures/PremiumPresentation/slide_4",
 								    "Textures/PremiumPresentation/slide_5",
 								    "Textures/PremiumPresentation/slide_6"},
-								(float)(3),
+								3f,
 								new Rect(-16f/9 * Screen.height/(2.5f),-Screen.height/(2.5f),16f/9 * Screen.height/1.25f,Screen.height/1.25f) ).hide();
 				}
 				
-				if( slider.anim("show_slider",typeAnimGui.fadeShow,(float)(0.25f)) != 0 ) {
+				if( slider.anim("show_slider",typeAnimGui.fadeShow,0.25f) != 0 ) {
 					stateMenu = PremiumPresentationMenuState.waitAnimation;
 				}
 			break;
 			case PremiumPresentationMenuState.waitAnimation:
-				if( slider.anim("wait_slider",typeAnimGui.wait,(float)(17.5f)) != 0 ) {
+				if( slider.anim("wait_slider",typeAnimGui.wait,17.5f) != 0 ) {
 					stateMenu = PremiumPresentationMenuState.goToBuy;
 					
 					// The slider field still points at the destroyed object, so changeMenu checks
@@ -141,7 +141,7 @@ public class PremiumPresentationMenu : MonoBehaviour {
 			case PremiumPresentationMenuState.goToBuy:	
 				// The white mask is set at depth 1000 so it fades in over everything before the
 				// menu changes.
-				if( maskBackground.anim("show_mask",typeAnimGui.fadeShow,(float)(0.25f)) != 0 ) {
+				if( maskBackground.anim("show_mask",typeAnimGui.fadeShow,0.25f) != 0 ) {
 					if (!GlobalVariables.appDemo) {
 						changeMenu(menuType.BuyFullGameMenu);
 					}else{

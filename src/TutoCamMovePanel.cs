@@ -58,34 +58,34 @@ public class TutoCamMovePanel : MonoBehaviour
 
 		//Mouse
 		mouseZoomAnimSprite = gameObject.AddComponent("GuiAnimSprite") as GuiAnimSprite;
-		((mouseZoomAnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/MouseKeyboard/mousekeyboard_zoom_0","Textures/Tuto/MouseKeyboard/mousekeyboard_zoom_1","Textures/Tuto/MouseKeyboard/mousekeyboard_zoom_2","Textures/Tuto/MouseKeyboard/mousekeyboard_zoom_3"}, 0.5f,  new Rect(-Screen.height/3, 0, Screen.height/1.5f, Screen.height/3)) as GuiAnimSprite)).hide();
+		mouseZoomAnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/MouseKeyboard/mousekeyboard_zoom_0","Textures/Tuto/MouseKeyboard/mousekeyboard_zoom_1","Textures/Tuto/MouseKeyboard/mousekeyboard_zoom_2","Textures/Tuto/MouseKeyboard/mousekeyboard_zoom_3"}, 0.5f,  new Rect(-Screen.height/3, 0, Screen.height/1.5f, Screen.height/3)).hide();
 
 		// Mouse sprites share one anchor and size (height/1.5 by height/3, centred horizontally)
 		// so that cross-fading between them does not jump.
 		mouseRotCam1AnimSprite= gameObject.AddComponent("GuiAnimSprite") as GuiAnimSprite;
-		(((mouseRotCam1AnimSprite).init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/MouseKeyboard/mousekeyboard_cam_0","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_1","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_1","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_0"}, 0.5f,  new Rect(-Screen.height/3,0, Screen.height/1.5f, Screen.height/3)) as GuiAnimSprite)).hide();
+		mouseRotCam1AnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/MouseKeyboard/mousekeyboard_cam_0","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_1","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_1","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_0"}, 0.5f,  new Rect(-Screen.height/3,0, Screen.height/1.5f, Screen.height/3)).hide();
 		
 		mouseRotCam2AnimSprite= gameObject.AddComponent("GuiAnimSprite") as GuiAnimSprite;
-		((mouseRotCam2AnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/MouseKeyboard/mousekeyboard_cam_0","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_2","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_2","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_0"}, 0.5f,  new Rect(-Screen.height/3,0, Screen.height/1.5f, Screen.height/3)) as GuiAnimSprite)).hide();
+		mouseRotCam2AnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/MouseKeyboard/mousekeyboard_cam_0","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_2","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_2","Textures/Tuto/MouseKeyboard/mousekeyboard_cam_0"}, 0.5f,  new Rect(-Screen.height/3,0, Screen.height/1.5f, Screen.height/3)).hide();
 		
 		// Cursor starts at 0.25 width and slides right to 0.75 in rotCam to mimic a horizontal
 		// drag.
 		mouseCursorSprite = gameObject.AddComponent("GuiSprite") as GuiSprite;
-		((mouseCursorSprite.init(new Vector3(0.25f, 0.5f, 10), "Textures/Tuto/MouseKeyboard/mouse_cursor", new Rect(-Screen.height/16, -Screen.height/10, Screen.height/8, Screen.height/8)) as GuiSprite)).hide();
+		mouseCursorSprite.init(new Vector3(0.25f, 0.5f, 10), "Textures/Tuto/MouseKeyboard/mouse_cursor", new Rect(-Screen.height/16, -Screen.height/10, Screen.height/8, Screen.height/8)).hide();
 
 		//Xbox360
 		xboxZoomAnimSprite = gameObject.AddComponent("GuiAnimSprite") as GuiAnimSprite;
-		((xboxZoomAnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/Xbox360/xbox360_zoom_0","Textures/Tuto/Xbox360/xbox360_zoom_1","Textures/Tuto/Xbox360/xbox360_zoom_2","Textures/Tuto/Xbox360/xbox360_zoom_3"}, 0.25f,  new Rect(-Screen.height/5, 0, Screen.height/2.5f, Screen.height/2.5f)) as GuiAnimSprite)).hide();
+		xboxZoomAnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/Xbox360/xbox360_zoom_0","Textures/Tuto/Xbox360/xbox360_zoom_1","Textures/Tuto/Xbox360/xbox360_zoom_2","Textures/Tuto/Xbox360/xbox360_zoom_3"}, 0.25f,  new Rect(-Screen.height/5, 0, Screen.height/2.5f, Screen.height/2.5f)).hide();
 
 		xboxCamAnimSprite = gameObject.AddComponent("GuiAnimSprite") as GuiAnimSprite;
-		((xboxCamAnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/Xbox360/xbox360_base_0","Textures/Tuto/Xbox360/xbox360_cam_1","Textures/Tuto/Xbox360/xbox360_cam_2","Textures/Tuto/Xbox360/xbox360_cam_3"}, 0.25f,  new Rect(-Screen.height/5, 0, Screen.height/2.5f, Screen.height/2.5f)) as GuiAnimSprite)).hide();
+		xboxCamAnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/Xbox360/xbox360_base_0","Textures/Tuto/Xbox360/xbox360_cam_1","Textures/Tuto/Xbox360/xbox360_cam_2","Textures/Tuto/Xbox360/xbox360_cam_3"}, 0.25f,  new Rect(-Screen.height/5, 0, Screen.height/2.5f, Screen.height/2.5f)).hide();
 			
 		//Ps3
 		ps3ZoomAnimSprite = gameObject.AddComponent("GuiAnimSprite") as GuiAnimSprite;
-		((ps3ZoomAnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/PS3/ps3_zoom_0","Textures/Tuto/PS3/ps3_zoom_1","Textures/Tuto/PS3/ps3_zoom_2","Textures/Tuto/PS3/ps3_zoom_3"}, 0.25f,  new Rect(-Screen.height/5, 0, Screen.height/2.5f, Screen.height/2.5f)) as GuiAnimSprite)).hide();
+		ps3ZoomAnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/PS3/ps3_zoom_0","Textures/Tuto/PS3/ps3_zoom_1","Textures/Tuto/PS3/ps3_zoom_2","Textures/Tuto/PS3/ps3_zoom_3"}, 0.25f,  new Rect(-Screen.height/5, 0, Screen.height/2.5f, Screen.height/2.5f)).hide();
 
 		ps3CamAnimSprite = gameObject.AddComponent("GuiAnimSprite") as GuiAnimSprite;
-		((ps3CamAnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/PS3/ps3_base_0","Textures/Tuto/PS3/ps3_cam_1","Textures/Tuto/PS3/ps3_cam_2","Textures/Tuto/PS3/ps3_cam_3"}, 0.25f,  new Rect(-Screen.height/5, 0, Screen.height/2.5f, Screen.height/2.5f)) as GuiAnimSprite)).hide();
+		ps3CamAnimSprite.init(new Vector3(0.5f, 0.05f, 20), new string[]{"Textures/Tuto/PS3/ps3_base_0","Textures/Tuto/PS3/ps3_cam_1","Textures/Tuto/PS3/ps3_cam_2","Textures/Tuto/PS3/ps3_cam_3"}, 0.25f,  new Rect(-Screen.height/5, 0, Screen.height/2.5f, Screen.height/2.5f)).hide();
 	}
 
 	/// <summary>
@@ -142,7 +142,7 @@ public class TutoCamMovePanel : MonoBehaviour
 				case tutoCamMovePanelState.rotCam:
 					// Cursor demo loops: when one slide completes, a short wait plays and the
 					// cursor jumps back to its start.
-					if((mouseCursorSprite.translate(new Vector3(0.75f, 0.5f, 0)) as GuiSprite).anim("anim_cursor", typeAnimGui.moveFadeBoth, 1.5f) != 0) {
+					if(mouseCursorSprite.translate(new Vector3(0.75f, 0.5f, 0)).anim("anim_cursor", typeAnimGui.moveFadeBoth, 1.5f) != 0) {
 						mouseCursorSprite.anim("wait_cursor", typeAnimGui.wait, 0.8f);
 						mouseCursorSprite.setPosition(new Vector3(0.25f, 0.5f, 0));
 					}
@@ -155,7 +155,7 @@ public class TutoCamMovePanel : MonoBehaviour
 					// Multiplying instead of using && calls all three anims every frame, so they
 					// play in parallel. The product is non-zero only when every one has returned
 					// non-zero.
-					if((mouseCursorSprite.translate(new Vector3(0.75f, 0.5f, 0)) as GuiSprite).anim("anim_cursor", typeAnimGui.moveFadeBoth, 1.5f) 			*
+					if(mouseCursorSprite.translate(new Vector3(0.75f, 0.5f, 0)).anim("anim_cursor", typeAnimGui.moveFadeBoth, 1.5f) 			*
 					   (mouseRotCam1AnimSprite.anim("hide", typeAnimGui.fadeHide, 0.5f)) 														*
 					   (mouseRotCam2AnimSprite.anim("show", typeAnimGui.fadeShow, 0.5f)) 														!= 0) {
 						statePanel = tutoCamMovePanelState.rotCam2;
@@ -167,7 +167,7 @@ public class TutoCamMovePanel : MonoBehaviour
 					break;
 
 				case tutoCamMovePanelState.rotCam2:
-					if((mouseCursorSprite.translate(new Vector3(0.5f, 0.5f, 0)) as GuiSprite).anim("anim_cursor", typeAnimGui.moveFadeBoth, 1.5f) != 0) {
+					if(mouseCursorSprite.translate(new Vector3(0.5f, 0.5f, 0)).anim("anim_cursor", typeAnimGui.moveFadeBoth, 1.5f) != 0) {
 						mouseCursorSprite.anim("wait_cursor", typeAnimGui.wait, 0.8f);
 						mouseCursorSprite.setPosition(new Vector3(0.5f, 0.8f, 0));
 					}
@@ -180,7 +180,7 @@ public class TutoCamMovePanel : MonoBehaviour
 					// Same parallel-product pattern: the sheet fade-out and the last cursor slide
 					// must both complete before Finish runs.
 					if((mouseRotCam2AnimSprite.anim("hide", typeAnimGui.fadeHide, 0.5f)) 												*
-					   (mouseCursorSprite.translate(new Vector3(0.5f, 0.5f, 0)) as GuiSprite).anim("anim_cursor", typeAnimGui.moveFadeBoth, 1.5f) 	!= 0)
+					   mouseCursorSprite.translate(new Vector3(0.5f, 0.5f, 0)).anim("anim_cursor", typeAnimGui.moveFadeBoth, 1.5f) 	!= 0)
 						Finish();
 					break;
 			}

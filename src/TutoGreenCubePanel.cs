@@ -27,18 +27,18 @@ public class TutoGreenCubePanel : MonoBehaviour
 		statePanel = tutoGreenPanelState.showEtape1;
 
 		whiteBackground = gameObject.AddComponent("Background") as Background;
-		((whiteBackground.init("Textures/Interface/white_background", 0))).show();
+		whiteBackground.init("Textures/Interface/white_background", 0).show();
 		
 		// Finger sprite gets no texture path here. It starts at 0.3 width and is slid to 0.6 in
 		// moveFinger.
 		fingerSprite = gameObject.AddComponent("GuiSprite") as GuiSprite;
-		(fingerSprite.init(new Vector3(0.3f, 0.5f, 10.5f), string.Empty, new Rect(-Screen.height/30, -Screen.height/4, Screen.height/3, Screen.height/3))).hide();
+		fingerSprite.init(new Vector3(0.3f, 0.5f, 10.5f), string.Empty, new Rect(-Screen.height/30, -Screen.height/4, Screen.height/3, Screen.height/3)).hide();
 		
 		etape1Sprite = gameObject.AddComponent("GuiSprite") as GuiSprite;
-		((etape1Sprite.init(new Vector3(0.5f, 0.5f, 0.5f), "Textures/Tuto/Component/green_cube_1", new Rect(-Screen.height/3, -Screen.height/3, Screen.height/1.5f, Screen.height/1.5f)) as GuiSprite)).hide();
+		etape1Sprite.init(new Vector3(0.5f, 0.5f, 0.5f), "Textures/Tuto/Component/green_cube_1", new Rect(-Screen.height/3, -Screen.height/3, Screen.height/1.5f, Screen.height/1.5f)).hide();
 
 		etape2Sprite= gameObject.AddComponent("GuiSprite") as GuiSprite;
-		(((etape2Sprite).init(new Vector3(0.5f, 0.5f, 0.5f), "Textures/Tuto/Component/green_cube_2", new Rect(-Screen.height/3, -Screen.height/3, Screen.height/1.5f, Screen.height/1.5f)) as GuiSprite)).hide();
+		etape2Sprite.init(new Vector3(0.5f, 0.5f, 0.5f), "Textures/Tuto/Component/green_cube_2", new Rect(-Screen.height/3, -Screen.height/3, Screen.height/1.5f, Screen.height/1.5f)).hide();
 	}
 
 	public virtual void Update(){
@@ -52,7 +52,7 @@ public class TutoGreenCubePanel : MonoBehaviour
 				break;
 
 			case tutoGreenPanelState.moveFinger:
-				if((fingerSprite.translate(new Vector3(0.6f, 0.5f, 10.5f)) as GuiSprite).anim("anim_finger", typeAnimGui.moveFadeBoth, 0.8f) != 0)
+				if(fingerSprite.translate(new Vector3(0.6f, 0.5f, 10.5f)).anim("anim_finger", typeAnimGui.moveFadeBoth, 0.8f) != 0)
 					statePanel = tutoGreenPanelState.showEtape2;
 				break;
 

@@ -26,21 +26,21 @@ public class TutoNoEdgePanel : MonoBehaviour
 		statePanel = tutoNoEdgePanelState.showEtape1;
 		
 		whiteBackground = gameObject.AddComponent("Background") as Background;
-		((whiteBackground.init("Textures/Interface/white_background", 0))).show();
+		whiteBackground.init("Textures/Interface/white_background", 0).show();
 		
 		// Finger is slid from (0.4, 0.55) to (0.7, 0.35) in moveFinger, after step 2 is already on
 		// screen.
 		fingerSprite = gameObject.AddComponent("GuiSprite") as GuiSprite;
-		(fingerSprite.init(new Vector3(0.4f, 0.55f, 10.5f), string.Empty, new Rect(-Screen.height/30, -Screen.height/4, Screen.height/3, Screen.height/3))).hide();
+		fingerSprite.init(new Vector3(0.4f, 0.55f, 10.5f), string.Empty, new Rect(-Screen.height/30, -Screen.height/4, Screen.height/3, Screen.height/3)).hide();
 		
 		etape1Sprite = gameObject.AddComponent("GuiSprite") as GuiSprite;
-		((etape1Sprite.init(new Vector3(0.5f, 0.5f, 0.5f), "Textures/Tuto/Component/no_edges_1", new Rect(-Screen.height/3, -Screen.height/3, Screen.height/1.5f, Screen.height/1.5f)) as GuiSprite)).hide();
+		etape1Sprite.init(new Vector3(0.5f, 0.5f, 0.5f), "Textures/Tuto/Component/no_edges_1", new Rect(-Screen.height/3, -Screen.height/3, Screen.height/1.5f, Screen.height/1.5f)).hide();
 		
 		etape2Sprite= gameObject.AddComponent("GuiSprite") as GuiSprite;
-		(((etape2Sprite).init(new Vector3(0.5f, 0.5f, 0.5f), "Textures/Tuto/Component/no_edges_2", new Rect(-Screen.height/3, -Screen.height/3, Screen.height/1.5f, Screen.height/1.5f)) as GuiSprite)).hide();
+		etape2Sprite.init(new Vector3(0.5f, 0.5f, 0.5f), "Textures/Tuto/Component/no_edges_2", new Rect(-Screen.height/3, -Screen.height/3, Screen.height/1.5f, Screen.height/1.5f)).hide();
 		
 		etape3Sprite= gameObject.AddComponent("GuiSprite") as GuiSprite;
-		(((etape3Sprite).init(new Vector3(0.5f, 0.5f, 0.5f), "Textures/Tuto/Component/no_edges_3", new Rect(-Screen.height/3, -Screen.height/3, Screen.height/1.5f, Screen.height/1.5f)) as GuiSprite)).hide();
+		etape3Sprite.init(new Vector3(0.5f, 0.5f, 0.5f), "Textures/Tuto/Component/no_edges_3", new Rect(-Screen.height/3, -Screen.height/3, Screen.height/1.5f, Screen.height/1.5f)).hide();
 	}
 
 	public virtual void Update(){
@@ -64,7 +64,7 @@ public class TutoNoEdgePanel : MonoBehaviour
 				break;
 
 			case tutoNoEdgePanelState.moveFinger:
-				if((fingerSprite.translate(new Vector3(0.7f, 0.35f, 10.5f)) as GuiSprite).anim("anim_finger", typeAnimGui.moveFadeBoth, 1.5f) != 0)
+				if(fingerSprite.translate(new Vector3(0.7f, 0.35f, 10.5f)).anim("anim_finger", typeAnimGui.moveFadeBoth, 1.5f) != 0)
 					statePanel = tutoNoEdgePanelState.showEtape3;
 				break;
 

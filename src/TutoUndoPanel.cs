@@ -65,7 +65,7 @@ public class TutoUndoPanel : MonoBehaviour {
 		// undo_1 appears twice as a double click.
 		mouseUndoAnimSprite.init(
 				new Vector3(0.5f, 0.05f, 20),
-				new string[8] {
+				new string[] {
 				    "Textures/Tuto/MouseKeyboard/mousekeyboard_undo_0", 
 					"Textures/Tuto/MouseKeyboard/mousekeyboard_undo_0",
 					"Textures/Tuto/MouseKeyboard/mousekeyboard_undo_1",
@@ -88,7 +88,7 @@ public class TutoUndoPanel : MonoBehaviour {
 		xboxUndoAnimSprite = this.gameObject.AddComponent("GuiAnimSprite") as GuiAnimSprite;
 		xboxUndoAnimSprite.init(
 				new Vector3(0.5f, 0.05f, 20),
-				new string[2] {
+				new string[] {
 					"Textures/Tuto/Xbox360/xbox360_base_0", 
 					"Textures/Tuto/Xbox360/xbox360_undo_1"},
 				0.5f,
@@ -103,7 +103,7 @@ public class TutoUndoPanel : MonoBehaviour {
 		ps3UndoAnimSprite = this.gameObject.AddComponent("GuiAnimSprite") as GuiAnimSprite;
 		ps3UndoAnimSprite.init(
 				new Vector3(0.5f, 0.05f, 20),
-				new string[2] {
+				new string[] {
 					"Textures/Tuto/PS3/ps3_base_0", 
 					"Textures/Tuto/PS3/ps3_undo_1"},
 				0.5f,
