@@ -117,7 +117,7 @@ public class CameraControl : MonoBehaviour
 			   Input.GetKey("space"))
 			{
 				// Space zooms in, shift out; holding both counts as space.
-				ZoomCamera(zoomKeyboardEpsilon * (!Input.GetKey("space") ? -1 : 1));
+				ZoomCamera(zoomKeyboardEpsilon * (Input.GetKey("space") ? 1 : -1));
 			}
         }
 		else if(controlsUsed == standaloneControlsType.Xbox360Pad)
@@ -153,7 +153,7 @@ public class CameraControl : MonoBehaviour
 			   Input.GetButton("PS3Pad R2"))
 			{
 				// R2 wins when both are pressed.
-				ZoomCamera(Ps3PadZoomEpsilon * (!Input.GetButton("PS3Pad R2") ? -1 : 1));
+				ZoomCamera(Ps3PadZoomEpsilon * (Input.GetButton("PS3Pad R2") ? 1 : -1));
 			}
 		}
 	}

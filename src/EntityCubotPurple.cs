@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Hashtable = System.Collections.Hashtable;
-using ArrayList = System.Collections.ArrayList;
 
 /// <summary>
 /// Purple cubot: state machine run each frame; a queued move tries up to 17 frames, stepping two
@@ -208,7 +206,7 @@ public class EntityCubotPurple : EntityCubot
 							mGameObject.animation.Play(moveTwo);
 						}
 						mAnimating = true;
-						mIsPlaced = (Convert.ToBoolean(hashTwo["isPlacedAt"]) ? true : false);
+						mIsPlaced = Convert.ToBoolean(hashTwo["isPlacedAt"]);
 						mMove = moveType.Wait;
 						stopMoving();
 						mTryMoving = false;
@@ -224,7 +222,7 @@ public class EntityCubotPurple : EntityCubot
 							mGameObject.animation.Play(moveOne);
 						}
 						mAnimating = true;
-						mIsPlaced = (Convert.ToBoolean(hashOne["isPlacedAt"]) ? true : false);
+						mIsPlaced = Convert.ToBoolean(hashOne["isPlacedAt"]);
 						mMove = moveType.Wait;
 						stopMoving();
 						mTryMoving = false;

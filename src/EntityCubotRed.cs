@@ -1,8 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using Hashtable = System.Collections.Hashtable;
-using ArrayList = System.Collections.ArrayList;
 
 /// <summary>
 /// Red cubot: same state machine as Purple, but xUp and zUp point along positive x and z.
@@ -190,7 +188,7 @@ public class EntityCubotRed : EntityCubot
 							mGameObject.animation.Play(moveTwo);
 						}
 						mAnimating = true;
-						mIsPlaced = (Convert.ToBoolean(hashTwo["isPlacedAt"]) ? true : false);
+						mIsPlaced = Convert.ToBoolean(hashTwo["isPlacedAt"]);
 						mMove = moveType.Wait;
 						stopMoving();
 						mTryMoving = false;
@@ -206,7 +204,7 @@ public class EntityCubotRed : EntityCubot
 							mGameObject.animation.Play(moveOne);
 						}
 						mAnimating = true;
-						mIsPlaced = (Convert.ToBoolean(hashOne["isPlacedAt"]) ? true : false);
+						mIsPlaced = Convert.ToBoolean(hashOne["isPlacedAt"]);
 						mMove = moveType.Wait;
 						stopMoving();
 						mTryMoving = false;

@@ -88,7 +88,7 @@ public class Gui : MonoBehaviour
 	/// </summary>
 	public virtual bool getIsShow() {
 		//utilizado apenas a textura, pois o pixelInset com texto é diferente (acompanha o tamanho do texto)
-		return mTexture.color.a == 0 ? false : true;
+		return mTexture.color.a != 0;
 	}
 
 	public virtual Vector3 getPosition() {
@@ -205,7 +205,7 @@ public class Gui : MonoBehaviour
 	/// while it is still fading out.
 	/// </summary>
 	public virtual bool hitTest(Vector3 _position) {
-		return mTouchable && (mTexture.HitTest(_position) || mText.HitTest(_position)) ? true : false;
+		return mTouchable && (mTexture.HitTest(_position) || mText.HitTest(_position));
 	}
 
 	/// <summary>
@@ -350,7 +350,7 @@ public class Gui : MonoBehaviour
 		// A new animation only starts when none is running, so a different id passed mid-animation
 		// is ignored until the current one ends.
 		if(mTypeAnimGui == typeAnimGui.none) {
-			if(!(mIdAnimGui == _id) || mLoopAnimGui) {
+			if(mIdAnimGui != _id || mLoopAnimGui) {
 				mTypeAnimGui = _typeAnimGui;
 				mIdAnimGui = _id;
 				mStartTimeAnimGui = Time.time;

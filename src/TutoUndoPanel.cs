@@ -144,7 +144,7 @@ public class TutoUndoPanel : MonoBehaviour {
 				if(Input.GetMouseButtonUp(1)){
 					// The Time.time != firstTapTime test keeps a second release in the same frame
 					// from counting as a double click.
-					if(!(Time.time - firstTapTime > 0.250f) && Time.time != firstTapTime){
+					if(Time.time - firstTapTime <= 0.25f && Time.time != firstTapTime){
 						firstTapTime = 0;
 						statePanel = tutoUndoPanelPanelState.finish;
 					}else{	
