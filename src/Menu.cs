@@ -12,6 +12,4 @@ public abstract class Menu : MonoBehaviour
 	public abstract void Update();
 	
 	public abstract void changeMenu(menuType menu);
-	
-	public abstract void Main();
 }

@@ -69,8 +69,4 @@ public class MoreUnlockMenu : Menu
 		Destroy(iconSprite.destroy());
 		menus.setMenu(menu);
 	}
-
-	public override void Main()
-	{
-	}
 }

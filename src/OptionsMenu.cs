@@ -265,8 +265,4 @@ public class OptionsMenu : Menu
 		Destroy(plusSoundButton.destroy());
 		menus.setMenu(menu);
 	}
-
-	public override void Main()
-	{
-	}
 }

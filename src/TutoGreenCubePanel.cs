@@ -17,7 +17,6 @@ public class TutoGreenCubePanel : MonoBehaviour
 	private GuiSprite etape2Sprite;
 
 
-	public TutoGreenCubePanel() { }
 	public virtual void Start(){
 		game = gameObject.GetComponent("Game") as Game;
 		// Touch is locked to this panel so input cannot reach the game while the picture steps

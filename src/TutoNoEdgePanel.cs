@@ -17,7 +17,6 @@ public class TutoNoEdgePanel : MonoBehaviour
 	private GuiSprite etape2Sprite;
 	private GuiSprite etape3Sprite;
 
-	public TutoNoEdgePanel() {}
 	public virtual void Start(){
 		game = gameObject.GetComponent("Game") as Game;
 		// Touch is locked to this panel while the picture steps play.
