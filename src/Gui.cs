@@ -365,14 +365,14 @@ public class Gui : MonoBehaviour
 				return 1;
 			}
 		}
-		// sd is linear progress: with a duration of 0.5 s and 0.25 s elapsed it is 0.5. It is not
+		// linearProgress runs straight from 0 to 1: with a duration of 0.5 s and 0.25 s elapsed it is 0.5. It is not
 		// clamped, so it passes 1 on the frame that overshoots the finish time, and a zero
 		// duration divides by zero.
-		float sd = (Time.time - mStartTimeAnimGui) / mDurationAnimGui;
-		// ssd uses the back curve, which can leave the 0..1 range before settling, so slides and
+		float linearProgress = (Time.time - mStartTimeAnimGui) / mDurationAnimGui;
+		// backProgress uses the back curve, which can leave the 0..1 range before settling, so slides and
 		// transforms briefly overshoot their target.
-		float ssd = AnimationGui.backBoth(Time.time - mStartTimeAnimGui, 0, 1, mDurationAnimGui);
-		float sdd = AnimationGui.easeBoth(Time.time - mStartTimeAnimGui, 0, 1, mDurationAnimGui);
+		float backProgress = AnimationGui.backBoth(Time.time - mStartTimeAnimGui, 0, 1, mDurationAnimGui);
+		float easeProgress = AnimationGui.easeBoth(Time.time - mStartTimeAnimGui, 0, 1, mDurationAnimGui);
 		if(mTypeAnimGui == typeAnimGui.wait) {
 			if(mFinishTimeAnimGui <= Time.time) mTypeAnimGui = typeAnimGui.none;
 		} else if(mTypeAnimGui == typeAnimGui.show) {
@@ -390,8 +390,8 @@ public class Gui : MonoBehaviour
 				mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 0);
 			}
 		} else if(mTypeAnimGui == typeAnimGui.fadeShow) {
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, sd);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, sd);
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, linearProgress);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, linearProgress);
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
 				mTouchable = true;
@@ -399,8 +399,8 @@ public class Gui : MonoBehaviour
 				mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1);
 			}
 		} else if(mTypeAnimGui == typeAnimGui.fadeHide) {
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, 1 - sd);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1 - sd);
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, 1 - linearProgress);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1 - linearProgress);
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
 				mTouchable = false;
@@ -409,12 +409,12 @@ public class Gui : MonoBehaviour
 			}
 		} else if(mTypeAnimGui == typeAnimGui.fadeBlink) {
 			// Alpha follows a sine shifted by a quarter turn and raised by 0.5, so it runs from
-			// -0.5 through 1.5 over one period. With sd = 0.5 it is sin(1.57) + 0.5, about 1.5.
+			// -0.5 through 1.5 over one period. With linearProgress = 0.5 it is sin(1.57) + 0.5, about 1.5.
 			// Unity clamps the colour, so the element looks fully hidden or fully shown for part
 			// of each blink.
-			float s1 = Mathf.Sin(sd * 6.28f -1.57f) + 0.5f;
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, s1);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, s1);
+			float blinkAlpha = Mathf.Sin(linearProgress * 6.28f -1.57f) + 0.5f;
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, blinkAlpha);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, blinkAlpha);
 			mTouchable = true;
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
@@ -422,13 +422,13 @@ public class Gui : MonoBehaviour
 				mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 0);
 			}
 		} else if(mTypeAnimGui == typeAnimGui.slideVerticalShow) {
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, ssd);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, ssd);
-			// The element starts 0.1 screen units above its place and drops into it as ssd goes
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, backProgress);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, backProgress);
+			// The element starts 0.1 screen units above its place and drops into it as backProgress goes
 			// from 0 to 1. The text keeps its forward/10 depth offset so it stays in front of the
 			// texture.
-			mTextureGameObject.transform.localPosition = mPosition + new Vector3(0, (1 - ssd) / 10, 0);
-			mTextGameObject.transform.localPosition = mPosition + Vector3.forward / 10 + new Vector3(0, (1 - ssd) / 10, 0);
+			mTextureGameObject.transform.localPosition = mPosition + new Vector3(0, (1 - backProgress) / 10, 0);
+			mTextGameObject.transform.localPosition = mPosition + Vector3.forward / 10 + new Vector3(0, (1 - backProgress) / 10, 0);
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
 				mTouchable = true;
@@ -438,10 +438,10 @@ public class Gui : MonoBehaviour
 				mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1);
 			}
 		} else if(mTypeAnimGui == typeAnimGui.slideVerticalHide) {
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, 1 - ssd);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1 - ssd);
-			mTextureGameObject.transform.localPosition = mPosition + new Vector3(0, ssd / 10, 0);
-			mTextGameObject.transform.localPosition = mPosition + new Vector3(0, ssd / 10, 0) + Vector3.forward / 10;
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, 1 - backProgress);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1 - backProgress);
+			mTextureGameObject.transform.localPosition = mPosition + new Vector3(0, backProgress / 10, 0);
+			mTextGameObject.transform.localPosition = mPosition + new Vector3(0, backProgress / 10, 0) + Vector3.forward / 10;
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
 				mTouchable = false;
@@ -451,10 +451,10 @@ public class Gui : MonoBehaviour
 				mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 0);
 			}
 		} else if(mTypeAnimGui == typeAnimGui.slideHorizontalShow) {
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, ssd);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, ssd);
-			mTextureGameObject.transform.localPosition = mPosition + new Vector3((1 - ssd) / 10, 0, 0);
-			mTextGameObject.transform.localPosition = mPosition + new Vector3((1 - ssd) / 10, 0, 0) + Vector3.forward / 10;
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, backProgress);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, backProgress);
+			mTextureGameObject.transform.localPosition = mPosition + new Vector3((1 - backProgress) / 10, 0, 0);
+			mTextGameObject.transform.localPosition = mPosition + new Vector3((1 - backProgress) / 10, 0, 0) + Vector3.forward / 10;
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
 				mTouchable = true;
@@ -464,10 +464,10 @@ public class Gui : MonoBehaviour
 				mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1);
 			}
 		} else if(mTypeAnimGui == typeAnimGui.slideHorizontalHide) {
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, 1 - ssd);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1 - ssd);
-			mTextureGameObject.transform.localPosition = mPosition + new Vector3(ssd / 10, 0, 0);
-			mTextGameObject.transform.localPosition = mPosition + new Vector3(ssd / 10, 0, 0) + Vector3.forward / 10;
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, 1 - backProgress);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1 - backProgress);
+			mTextureGameObject.transform.localPosition = mPosition + new Vector3(backProgress / 10, 0, 0);
+			mTextGameObject.transform.localPosition = mPosition + new Vector3(backProgress / 10, 0, 0) + Vector3.forward / 10;
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
 				mTouchable = false;
@@ -477,10 +477,10 @@ public class Gui : MonoBehaviour
 				mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 0);
 			}
 		} else if(mTypeAnimGui == typeAnimGui.slideInvertVerticalShow) {
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, ssd);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, ssd);
-			mTextureGameObject.transform.localPosition = mPosition + new Vector3(0, (ssd - 1) / 10, 0);
-			mTextGameObject.transform.localPosition = mPosition + new Vector3(0, (ssd - 1) / 10, 0) + Vector3.forward / 10;
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, backProgress);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, backProgress);
+			mTextureGameObject.transform.localPosition = mPosition + new Vector3(0, (backProgress - 1) / 10, 0);
+			mTextGameObject.transform.localPosition = mPosition + new Vector3(0, (backProgress - 1) / 10, 0) + Vector3.forward / 10;
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
 				mTouchable = true;
@@ -490,10 +490,10 @@ public class Gui : MonoBehaviour
 				mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1);
 			}
 		} else if(mTypeAnimGui == typeAnimGui.slideInvertVerticalHide) {
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, 1 - ssd);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1 - ssd);
-			mTextureGameObject.transform.localPosition = mPosition + new Vector3(0, -ssd / 10, 0);
-			mTextGameObject.transform.localPosition = mPosition + new Vector3(0, -ssd / 10, 0) + Vector3.forward / 10;
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, 1 - backProgress);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1 - backProgress);
+			mTextureGameObject.transform.localPosition = mPosition + new Vector3(0, -backProgress / 10, 0);
+			mTextGameObject.transform.localPosition = mPosition + new Vector3(0, -backProgress / 10, 0) + Vector3.forward / 10;
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
 				mTouchable = false;
@@ -503,10 +503,10 @@ public class Gui : MonoBehaviour
 				mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 0);
 			}
 		} else if(mTypeAnimGui == typeAnimGui.slideInvertHorizontalShow) {
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, ssd);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, ssd);
-			mTextureGameObject.transform.localPosition = mPosition + new Vector3((ssd - 1) / 10, 0, 0);
-			mTextGameObject.transform.localPosition = mPosition + new Vector3((ssd - 1) / 10, 0, 0) + Vector3.forward / 10;
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, backProgress);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, backProgress);
+			mTextureGameObject.transform.localPosition = mPosition + new Vector3((backProgress - 1) / 10, 0, 0);
+			mTextGameObject.transform.localPosition = mPosition + new Vector3((backProgress - 1) / 10, 0, 0) + Vector3.forward / 10;
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
 				mTouchable = true;
@@ -516,10 +516,10 @@ public class Gui : MonoBehaviour
 				mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1);
 			}
 		} else if(mTypeAnimGui == typeAnimGui.slideInvertHorizontalHide) {
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, 1 - ssd);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1 - ssd);
-			mTextureGameObject.transform.localPosition = mPosition + new Vector3(-ssd / 10, 0, 0);
-			mTextGameObject.transform.localPosition = mPosition + new Vector3(-ssd / 10, 0, 0) + Vector3.forward / 10;
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, 1 - backProgress);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, 1 - backProgress);
+			mTextureGameObject.transform.localPosition = mPosition + new Vector3(-backProgress / 10, 0, 0);
+			mTextGameObject.transform.localPosition = mPosition + new Vector3(-backProgress / 10, 0, 0) + Vector3.forward / 10;
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
 				mTouchable = false;
@@ -530,21 +530,21 @@ public class Gui : MonoBehaviour
 			}
 		} else if(mTypeAnimGui == typeAnimGui.transform) {
 			if(mTranslate) {
-				mTextureGameObject.transform.localPosition = mPosition + (mToPosition - mPosition) * ssd;
-				mTextGameObject.transform.localPosition = mPosition + (mToPosition - mPosition) * ssd + Vector3.forward / 10;
+				mTextureGameObject.transform.localPosition = mPosition + (mToPosition - mPosition) * backProgress;
+				mTextGameObject.transform.localPosition = mPosition + (mToPosition - mPosition) * backProgress + Vector3.forward / 10;
 			}
 			if(mScale) {
 				// The cast truncates, so font size steps in whole points and can sit one below the
 				// target until the final frame assigns mToTextSize exactly.
-				mText.fontSize = (int)(mTextSize + (mToTextSize - mTextSize) * ssd);
+				mText.fontSize = (int)(mTextSize + (mToTextSize - mTextSize) * backProgress);
 				mTexture.pixelInset = new Rect(
-					mTextureSize.xMin + (mToTextureSize.xMin - mTextureSize.xMin) * ssd,
-					mTextureSize.yMin + (mToTextureSize.yMin - mTextureSize.yMin) * ssd,
-					mTextureSize.width + (mToTextureSize.width - mTextureSize.width) * ssd,
-					mTextureSize.height + (mToTextureSize.height - mTextureSize.height) * ssd
+					mTextureSize.xMin + (mToTextureSize.xMin - mTextureSize.xMin) * backProgress,
+					mTextureSize.yMin + (mToTextureSize.yMin - mTextureSize.yMin) * backProgress,
+					mTextureSize.width + (mToTextureSize.width - mTextureSize.width) * backProgress,
+					mTextureSize.height + (mToTextureSize.height - mTextureSize.height) * backProgress
 				);
 			}
-			if(mPixelOffseted) mText.pixelOffset = mPixelOffset + (mToPixelOffset - mPixelOffset) * ssd;
+			if(mPixelOffseted) mText.pixelOffset = mPixelOffset + (mToPixelOffset - mPixelOffset) * backProgress;
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
 				// On completion the target becomes the new base value, so the next transform
@@ -567,14 +567,14 @@ public class Gui : MonoBehaviour
 				}
 			}
 		} else if(mTypeAnimGui == typeAnimGui.moveFadeBoth) {
-			// sin(sd*pi)*2 rises from 0 to 2 at mid-animation and back, so alpha is clamped at
+			// sin(linearProgress*pi)*2 rises from 0 to 2 at mid-animation and back, so alpha is clamped at
 			// full for the middle half of the move and fades only at both ends.
-			float sss = Mathf.Sin(sd * 3.14f) * 2;
-			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, sss);
-			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, sss);
+			float fadeAlpha = Mathf.Sin(linearProgress * 3.14f) * 2;
+			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, fadeAlpha);
+			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, fadeAlpha);
 			if(mTranslate) {
-				mTextureGameObject.transform.localPosition = mPosition + (mToPosition - mPosition) * sdd;
-				mTextGameObject.transform.localPosition = mPosition + (mToPosition - mPosition) * sdd + Vector3.forward / 10;
+				mTextureGameObject.transform.localPosition = mPosition + (mToPosition - mPosition) * easeProgress;
+				mTextGameObject.transform.localPosition = mPosition + (mToPosition - mPosition) * easeProgress + Vector3.forward / 10;
 			}
 			if(mFinishTimeAnimGui <= Time.time) {
 				mTypeAnimGui = typeAnimGui.none;
