@@ -48,21 +48,21 @@ public class MainMenu : MonoBehaviour {
 		exitBackgroundBlue = gameObject.AddComponent("Background") as Background;
 		exitBackgroundBlue.init("Textures/Interface/blue_background", 20f).hide();
 		
-		string str = "";
+		string exitText = "";
 		// The prompt text is chosen once at start-up from the control scheme in use at that
 		// moment. If a different scheme is detected later, the text stays empty.
 		standaloneControlsType controlsUsed = StandaloneControlsManager.DefaultStandaloneControlsManager().getControlsUsed();
 		if(controlsUsed == standaloneControlsType.Mouse)
-			str = "Click on Screen to exit Cubot";
+			exitText = "Click on Screen to exit Cubot";
 		else if(controlsUsed == standaloneControlsType.Xbox360Pad)
-			str = "Push on A button to exit Cubot";
+			exitText = "Push on A button to exit Cubot";
 		else if(controlsUsed == standaloneControlsType.Ps3Pad)
-			str = "Push on CROSS button to exit Cubot";
+			exitText = "Push on CROSS button to exit Cubot";
 		
 		exitTitle = gameObject.AddComponent("Text") as Text;
 		// The z values put the exit layers in front of the menu: white at 10, blue at 20. Each
 		// title sits 0.1 in front of its own background.
-		exitTitle.init(new Vector3(0.5f, 0.5f, 10.1f), str, Color.black, Screen.height/16).hide();
+		exitTitle.init(new Vector3(0.5f, 0.5f, 10.1f), exitText, Color.black, Screen.height/16).hide();
 
 		byeByeTitle = gameObject.AddComponent("Text") as Text;
 		byeByeTitle.init(new Vector3(0.5f, 0.5f, 20.1f), "Bye Bye", Color.white, Screen.height/8).hide();
@@ -89,21 +89,21 @@ public class MainMenu : MonoBehaviour {
 		// The remove-ads button is offered only when the full version was given but not purchased.
 		// Otherwise it sits at x = -0.5, off screen, and the three social buttons shift left by
 		// 0.05. For example, facebook moves from 0.45 to 0.4.
-		float height = PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? 0.35f : -0.5f;
+		float socialButtonX = PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? 0.35f : -0.5f;
 		removeAdsButton = gameObject.AddComponent("Button") as Button;
-		removeAdsButton.init(new Vector3(height,0.9f,-0.1f),"",Color.white,0, "Textures/Interface/socials_dollar", new Rect(-Screen.height/16, -Screen.height/16, Screen.height/8, Screen.height/8)).hide().setClikable( clickMainMenuRemoveAdsButton ); 
+		removeAdsButton.init(new Vector3(socialButtonX,0.9f,-0.1f),"",Color.white,0, "Textures/Interface/socials_dollar", new Rect(-Screen.height/16, -Screen.height/16, Screen.height/8, Screen.height/8)).hide().setClikable( clickMainMenuRemoveAdsButton ); 
 		
-		height = PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? 0.45f :  0.4f;
+		socialButtonX = PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? 0.45f :  0.4f;
 		facebookButton = gameObject.AddComponent("Button") as Button;
-		facebookButton.init(new Vector3(height,0.9f,-0.1f),"",Color.white,0, "Textures/Interface/socials_facebook", new Rect(-Screen.height/16, -Screen.height/16, Screen.height/8, Screen.height/8)).hide().setClikable( clickMainMenuFacebookButton ); 
+		facebookButton.init(new Vector3(socialButtonX,0.9f,-0.1f),"",Color.white,0, "Textures/Interface/socials_facebook", new Rect(-Screen.height/16, -Screen.height/16, Screen.height/8, Screen.height/8)).hide().setClikable( clickMainMenuFacebookButton ); 
 			
-		height =  PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? 0.55f : 0.5f;
+		socialButtonX =  PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? 0.55f : 0.5f;
 		twitterButton = gameObject.AddComponent("Button") as Button;
-		twitterButton.init(new Vector3(height,0.9f,-0.1f),"",Color.white,0, "Textures/Interface/socials_twitter", new Rect(-Screen.height/16, -Screen.height/16, Screen.height/8, Screen.height/8)).hide().setClikable( clickMainMenuTwitterButton ); 
+		twitterButton.init(new Vector3(socialButtonX,0.9f,-0.1f),"",Color.white,0, "Textures/Interface/socials_twitter", new Rect(-Screen.height/16, -Screen.height/16, Screen.height/8, Screen.height/8)).hide().setClikable( clickMainMenuTwitterButton ); 
 		
-		height = PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? 0.65f :  0.6f;
+		socialButtonX = PlayerPrefs.GetInt("FullVersionPurshased") != 1 && PlayerPrefs.GetInt("FullVersionGived") == 1? 0.65f :  0.6f;
 		googleButton = gameObject.AddComponent("Button") as Button;
-		googleButton.init(new Vector3(height,0.9f,-0.1f),"",Color.white,0, "Textures/Interface/socials_google", new Rect(-Screen.height/16, -Screen.height/16, Screen.height/8, Screen.height/8)).hide().setClikable( clickMainMenuGoogleButton ); 
+		googleButton.init(new Vector3(socialButtonX,0.9f,-0.1f),"",Color.white,0, "Textures/Interface/socials_google", new Rect(-Screen.height/16, -Screen.height/16, Screen.height/8, Screen.height/8)).hide().setClikable( clickMainMenuGoogleButton ); 
 	}
 
 	private void clickMainMenuPlayButton(System.Collections.ArrayList _data){
@@ -363,20 +363,20 @@ public class MainMenu : MonoBehaviour {
 		// Clicks and presses are counted whatever the current state is. Every mouse release
 		// counts, including normal button clicks. The Return key counts on its release, so holding
 		// it adds one.
-		standaloneControlsType contro = StandaloneControlsManager.DefaultStandaloneControlsManager().getControlsUsed();
-		if(contro == standaloneControlsType.Mouse)
+		standaloneControlsType controls = StandaloneControlsManager.DefaultStandaloneControlsManager().getControlsUsed();
+		if(controls == standaloneControlsType.Mouse)
 		{
 			if(Input.GetMouseButtonUp(0))
 				easterEggCounter++;
 			if(Input.GetKeyUp(KeyCode.Return))
 				easterEggCounter++;
 		}
-		else if(contro == standaloneControlsType.Xbox360Pad)
+		else if(controls == standaloneControlsType.Xbox360Pad)
 		{
 			if (Input.GetButtonUp("360Pad Back"))
 				easterEggCounter++;
 		}
-		else if(contro == standaloneControlsType.Ps3Pad)
+		else if(controls == standaloneControlsType.Ps3Pad)
 		{
 			if (Input.GetButtonUp("PS3Pad Select"))
 				easterEggCounter++;

@@ -162,8 +162,8 @@ public class StandaloneControlsManager : MonoBehaviour {
 	/// </summary>
 	public void Awake() {
 		if(PlayerPrefs.HasKey("StandaloneControlsType")){
-			int standaloneControlsUsed = PlayerPrefs.GetInt("StandaloneControlsType");
-			switch(standaloneControlsUsed){
+			int savedControlsType = PlayerPrefs.GetInt("StandaloneControlsType");
+			switch(savedControlsType){
 			case 0:
 				setControlsUsed(standaloneControlsType.Mouse);
 				break;
