@@ -15,8 +15,8 @@ public class TutoWinCubotPanel : MonoBehaviour {
  	
 	private Background whiteBackground;									// Background of the end of a level.	
 	private GuiSprite winLogoCubot;										// Logo of cubot.  	 
-	private Text winSolutionText;										// Solution of the end.	
-	private Text winSolutionInfo;										// Info of the cube if you don't finish the chapter.	
+	private Text winCubotText;											// Cubot earned at the end.	
+	private Text winCubotInfo;											// What the Cubots can unlock if you are stuck.	
 
 	// Initialize the object.
 	public virtual void Start () {
@@ -43,17 +43,17 @@ public class TutoWinCubotPanel : MonoBehaviour {
 		).hide();
 		
 		// Inits text.
-		winSolutionText = this.gameObject.AddComponent("Text") as Text;			
-		winSolutionText.init(
+		winCubotText = this.gameObject.AddComponent("Text") as Text;			
+		winCubotText.init(
 			new Vector3(0.5f, 0.225f, 100.1f), 
 			"Each finished level, you earn 1 Cubot", 
 			Color.black, 
 			(Screen.height/16)
 		).hide();			
-		winSolutionInfo = this.gameObject.AddComponent("Text") as Text;			
-		winSolutionInfo.init(
+		winCubotInfo = this.gameObject.AddComponent("Text") as Text;			
+		winCubotInfo.init(
 			new Vector3(0.5f, 0.15f, 100.1f), 
-			"(With 8 Cubots you can unlock a level where you are stuck)", 
+			"(With " + GlobalVariables.costForUnlockHelp + " Cubots you can unlock a level where you are stuck)", 
 			Color.black, 
 			(Screen.height/24)
 		).hide();
@@ -68,8 +68,8 @@ public class TutoWinCubotPanel : MonoBehaviour {
 				// single zero result makes the whole product zero.
 				if(whiteBackground.anim("show_winCubePanel", typeAnimGui.fadeShow, 0.8f) *
 						winLogoCubot.anim("show_winCubePanel", typeAnimGui.fadeShow, 1.0f) *
-						winSolutionText.anim("show_winCubePanel", typeAnimGui.slideVerticalShow, 0.7f) *
-						winSolutionInfo.anim("show_winCubePanel", typeAnimGui.slideVerticalShow, 0.6f) != 0)
+						winCubotText.anim("show_winCubePanel", typeAnimGui.slideVerticalShow, 0.7f) *
+						winCubotInfo.anim("show_winCubePanel", typeAnimGui.slideVerticalShow, 0.6f) != 0)
 					statePanel = tutoWinCubotState.wait;
 				break;
 			// After showned, wait.
@@ -85,10 +85,10 @@ public class TutoWinCubotPanel : MonoBehaviour {
 				if(
 						// Animation to the logo. 
 						winLogoCubot.anim("hide_winCubePanel", typeAnimGui.fadeHide, 0.6f) *
-						// Animation to the solution.
-						winSolutionText.anim("hide_winCubePanel", typeAnimGui.slideVerticalHide, 0.7f) *
-						// Animation to the solution.
-						winSolutionInfo.anim("hide_winCubePanel", typeAnimGui.slideVerticalHide, 0.6f) != 0)
+						// Animation to the text.
+						winCubotText.anim("hide_winCubePanel", typeAnimGui.slideVerticalHide, 0.7f) *
+						// Animation to the info.
+						winCubotInfo.anim("hide_winCubePanel", typeAnimGui.slideVerticalHide, 0.6f) != 0)
 					Finish();
 				break;
 		}
@@ -98,8 +98,8 @@ public class TutoWinCubotPanel : MonoBehaviour {
 	public virtual void Finish (){
 		// Cleans GUI.
 		Destroy(winLogoCubot.destroy());
-		Destroy(winSolutionText.destroy());
-		Destroy(winSolutionInfo.destroy());
+		Destroy(winCubotText.destroy());
+		Destroy(winCubotInfo.destroy());
 		
 		game.getPanels().changePanel();
 	}
