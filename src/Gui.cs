@@ -69,8 +69,8 @@ public class Gui : MonoBehaviour
 		mToTextureSize = new Rect(0, 0, 0, 0);
 		mTextSize = 0;
 		mToTextSize = 0;
-		mPixelOffset = new Vector2(0, 0);
-		mToPixelOffset = new Vector2(0, 0);
+		mPixelOffset = Vector2.zero;
+		mToPixelOffset = Vector2.zero;
 		mTranslate = false;
 		mScale = false;
 		mPixelOffseted = false;

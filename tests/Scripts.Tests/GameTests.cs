@@ -164,7 +164,7 @@ public class GameTests {
 		World.click(0.75f, 0.7f);
 		Game second = nextGame(first, 2);
 		Assert.NotNull(second);
-		Assert.Equal(new[] { ("FadePanel", true), ("PiracyPanel", true), ((string)null, false) }, panelsFor(2));
+		Assert.Equal(new[] { ("FadePanel", true), ("PiracyPanel", true), (null, false) }, panelsFor(2));
 		Assert.Equal(0, second.getNbrMove());
 		Assert.Equal(0, redX());
 		Assert.Equal(0, FrameLoop.errors);
