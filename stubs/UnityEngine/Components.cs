@@ -22,26 +22,6 @@ namespace UnityEngine
 			get { return ReferenceEquals(mGameObject, null) ? null : mGameObject.renderer; }
 		}
 
-		public Animation animation {
-			get { return ReferenceEquals(mGameObject, null) ? null : mGameObject.animation; }
-		}
-
-		public override string name {
-			get { return ReferenceEquals(mGameObject, null) ? base.name : mGameObject.name; }
-			set {
-				if(ReferenceEquals(mGameObject, null)) base.name = value;
-				else mGameObject.name = value;
-			}
-		}
-
-		public Component GetComponent(string _className) {
-			return ReferenceEquals(mGameObject, null) ? null : mGameObject.GetComponent(_className);
-		}
-
-		public Component GetComponent(System.Type _componentType) {
-			return ReferenceEquals(mGameObject, null) ? null : mGameObject.GetComponent(_componentType);
-		}
-
 		/// <summary>
 		/// Calls the method of that name on every script of this GameObject that has it.
 		/// </summary>
