@@ -16,9 +16,9 @@ public class TutoCamMovePanel : MonoBehaviour
 
 	/// <summary>
 	/// Vector2.zero means "no right-button drag in progress". It is set on the first held frame and
-	/// cleared after a release that moved the mouse.
+	/// cleared on every frame the button is up.
 	/// </summary>
-	private Vector2 beganPoint;
+	private Vector2 beganPoint = Vector2.zero;
 
 	//GUI
 
@@ -36,14 +36,6 @@ public class TutoCamMovePanel : MonoBehaviour
 
 	private GuiAnimSprite ps3ZoomAnimSprite;
 	private GuiAnimSprite ps3CamAnimSprite;
-
-	/// <summary>
-	/// Constructor only resets the drag marker. Everything else is built in Start, because
-	/// components must be added to the GameObject.
-	/// </summary>
-	public TutoCamMovePanel() {
-		beganPoint = Vector2.zero;
-	}
 
 	public virtual void Start(){
 		game = gameObject.GetComponent("Game") as Game;
