@@ -365,12 +365,12 @@ public class Gui : MonoBehaviour
 				return 1;
 			}
 		}
-		// linearProgress runs straight from 0 to 1: with a duration of 0.5 s and 0.25 s elapsed it is 0.5. It is not
-		// clamped, so it passes 1 on the frame that overshoots the finish time, and a zero
-		// duration divides by zero.
+		// linearProgress runs straight from 0 to 1: with a duration of 0.5 s and 0.25 s elapsed
+		// it is 0.5. It is not clamped, so it passes 1 on the frame that overshoots the finish
+		// time, and a zero duration divides by zero.
 		float linearProgress = (Time.time - mStartTimeAnimGui) / mDurationAnimGui;
-		// backProgress uses the back curve, which can leave the 0..1 range before settling, so slides and
-		// transforms briefly overshoot their target.
+		// backProgress uses the back curve, which can leave the 0..1 range before settling, so
+		// slides and transforms briefly overshoot their target.
 		float backProgress = AnimationGui.backBoth(Time.time - mStartTimeAnimGui, 0, 1, mDurationAnimGui);
 		float easeProgress = AnimationGui.easeBoth(Time.time - mStartTimeAnimGui, 0, 1, mDurationAnimGui);
 		if(mTypeAnimGui == typeAnimGui.wait) {
@@ -409,9 +409,9 @@ public class Gui : MonoBehaviour
 			}
 		} else if(mTypeAnimGui == typeAnimGui.fadeBlink) {
 			// Alpha follows a sine shifted by a quarter turn and raised by 0.5, so it runs from
-			// -0.5 through 1.5 over one period. With linearProgress = 0.5 it is sin(1.57) + 0.5, about 1.5.
-			// Unity clamps the colour, so the element looks fully hidden or fully shown for part
-			// of each blink.
+			// -0.5 through 1.5 over one period. With linearProgress = 0.5 it is sin(1.57) + 0.5,
+			// about 1.5. Unity clamps the colour, so the element looks fully hidden or fully shown
+			// for part of each blink.
 			float blinkAlpha = Mathf.Sin(linearProgress * 6.28f -1.57f) + 0.5f;
 			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, blinkAlpha);
 			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, blinkAlpha);
@@ -424,9 +424,9 @@ public class Gui : MonoBehaviour
 		} else if(mTypeAnimGui == typeAnimGui.slideVerticalShow) {
 			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, backProgress);
 			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, backProgress);
-			// The element starts 0.1 screen units above its place and drops into it as backProgress goes
-			// from 0 to 1. The text keeps its forward/10 depth offset so it stays in front of the
-			// texture.
+			// The element starts 0.1 screen units above its place and drops into it as backProgress
+			// goes from 0 to 1. The text keeps its forward/10 depth offset so it stays in front of
+			// the texture.
 			mTextureGameObject.transform.localPosition = mPosition + new Vector3(0, (1 - backProgress) / 10, 0);
 			mTextGameObject.transform.localPosition = mPosition + Vector3.forward / 10 + new Vector3(0, (1 - backProgress) / 10, 0);
 			if(mFinishTimeAnimGui <= Time.time) {
@@ -567,8 +567,8 @@ public class Gui : MonoBehaviour
 				}
 			}
 		} else if(mTypeAnimGui == typeAnimGui.moveFadeBoth) {
-			// sin(linearProgress*pi)*2 rises from 0 to 2 at mid-animation and back, so alpha is clamped at
-			// full for the middle half of the move and fades only at both ends.
+			// sin(linearProgress*pi)*2 rises from 0 to 2 at mid-animation and back, so alpha is
+			// clamped at full for the middle half of the move and fades only at both ends.
 			float fadeAlpha = Mathf.Sin(linearProgress * 3.14f) * 2;
 			mTexture.color = new Color(mTexture.color.r, mTexture.color.g, mTexture.color.b, fadeAlpha);
 			mText.color = new Color(mText.color.r, mText.color.g, mText.color.b, fadeAlpha);
